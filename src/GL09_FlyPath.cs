@@ -1,0 +1,68 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+/// <summary>
+/// G l09_ fly path.
+/// </summary>
+public class GL09_FlyPath : GL09_Base<GL09_FlyPath> 
+{
+	//画
+	public bool m_IsDraw;
+	private Vector3[] path;
+	public float[] radius = new float[]{0.5f,0.5f,0.5f,0.5f};
+
+	protected override void OnDrawing()
+	{
+		// Gizmos are drawn only when there are exactly four children with a radius each, since
+		// get(i) reads them by index.
+		if(transform.childCount != radius.Length) return;
+		if(transform.childCount != 4) return;
+		if(!m_IsDraw) return;
+		int i = 0;
+		foreach (Transform T in transform)
+		{
+			Gizmos.DrawWireSphere(T.position,radius[i++]);
+		}
+		if(path != null)
+			iTween.DrawPath(path,Color.red);
+	}
+	[ContextMenu("RandomOnePath")]
+	void SettingRandomOnePath()
+	{
+		path = RandomPath();
+	}
+	public Vector3[] RandomPath()
+	{
+		return new Vector3[]{get(0),get(1),get(2),get(3)};
+	}
+	private Vector3 get(int i)
+	{
+		// Each point is jittered inside a circle of the matching radius around its child. The
+		// circle lies in XY, so z stays unchanged.
+		return transform.GetChild(i).position       
+			 + ( (Vector3)UnityEngine.Random.insideUnitCircle
+				                                                 * radius[i]);
+	}
+
+	private int[] getRandomNumber()
+    {
+		List<int> li = new List<int>();
+		li.Add(0);
+		li.Add(2);
+		li.Add(1);
+		li.Add(3);
+		List<int> rlist = li;
+		List<int> rrlist = new List<int>();
+
+       // Fisher–Yates style draw, giving a random order of 0..3.
+       while(rlist.Count > 0)
+        {
+          int ranindex = UnityEngine.Random.Range(0, rlist.Count);
+		  rrlist.Add(rlist[ranindex]);
+		  rlist.RemoveAt(ranindex);
+        }
+
+		return rrlist.ToArray();
+
+    }
+}

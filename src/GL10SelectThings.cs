@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GL10SelectThings : GL10SelectThingsBase {
+
+	protected override void Start ()
+	{
+		base.Start ();
+		float aspect = Camera.main.aspect;
+
+		if(aspect > 1.5f)
+		{
+		}
+	}
+}

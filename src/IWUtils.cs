@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// 工具类
+/// 文件操作
+/// </summary>
+public class IWUtils
+{
+	/// <summary>
+	/// This holds no state.
+	/// </summary>
+	public IWUtils()
+	{
+	}
+
+	/// <summary>
+	/// 写Object到文件
+	/// </summary>
+    public static void WriteObjectToJson(object m, string fileName)
+    {
+    }
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System;
+
+/// <summary>
+/// On a click, ten spheres rise and fall one after another along the curve, making a wave.
+/// </summary>
+public class TestDotween : MonoBehaviour
+{
+
+		public AnimationCurve mCurver;
+
+		public float SingleTimeLength = 1;
+
+		public float PF = 5;
+
+		private List<Transform> mLists = new List<Transform> ();
+
+		private int mLength;
+
+		private bool misFunc = false;
+
+		// Use this for initialization
+		void Start ()
+		{
+				for (int i = 0; i < 10; i++) {
+						GameObject c = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+						// Spheres sit 1.5 apart, from x = -6 to x = 7.5.
+						c.transform.position = new Vector3(-6.0f + i*1.5f, 0, 0);
+						mLists.Add(c.transform);
+				}
+		}
+		
+		// Update is called once per frame
+		void Update ()
+		{
+		// misFunc blocks a new wave until the current one reports that it is finished.
+		if(!misFunc && Input.GetMouseButtonDown(0))
+		{
+			StartFunc();
+			}
+		}
+
+		void StartFunc ()
+		{
+			misFunc = true;
+			int L = mLists.Count;
+			mLength = L;
+			for (int i = 0; i < L; i++) {
+				StartCoroutine (SartWave (i, mLists [i], delegate(int d) {
+					// Only the last sphere clears the flag, because it starts last and runs for
+					// the same length as the rest.
+					if(d == L - 1)
+					{
+						misFunc = false;
+					}
+				}));
+			}
+		}
+
+		IEnumerator SartWave (int d, Transform self, Action<int> doing)
+		{
+		
+				// Staggered start: with SingleTimeLength 1 and ten spheres, each one begins 0.1 s
+				// after the previous.
+				yield return new WaitForSeconds (d * SingleTimeLength / mLength);
+				float maxT = SingleTimeLength;
+				Vector3 pos = self.position;
+				float time = 0;
+				while (true) {
+						yield return new WaitForEndOfFrame ();
+						time += Time.deltaTime;
+						float p = time / maxT;
+						self.position = pos + Vector3.up * mCurver.Evaluate (Mathf.Clamp01 (p)) * PF;
+						// Once past the end of the curve, the sphere goes back to its exact
+						// starting point.
+						if (p > 1.0f) {
+								self.position = pos;
+								break;
+						}
+				}
+				doing.Invoke (d);
+		}
+
+	
+}
