@@ -37,7 +37,7 @@ public class GL14DataHandle
         }
     }
 
-    public static GL14Data LoadXML(TextAsset text)
+    public static GL14Data LoadXML(TextAsset text = null)
     {
         GL14Data data;
         if (null == text)

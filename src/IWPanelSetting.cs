@@ -83,6 +83,7 @@ public class IWPanelSetting : IWPanelBase, IWBackToHome.IOnBackspace
 	{
 		Singleton<IWNguiMgr>.Single.IWBackToHome.RemoveEvent(this);
 		base.DisVisible();
+		IWGameEventMgr.Instance.Broadcast((int)IWGameEventID.IW_EVENT_OnExitMenu);
 	}
 
 	UIToggle getToggle(string gamename)

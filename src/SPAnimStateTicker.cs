@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Ticks, each frame, the SPAnimStateMgrs of the animator on its object; SPAnimStateMgr adds one
+/// per animator.
+/// </summary>
+public class SPAnimStateTicker : MonoBehaviour
+{
+    private readonly List<SPAnimStateMgr> m_Mgrs = new List<SPAnimStateMgr>();
+
+    internal void Add(SPAnimStateMgr mgr)
+    {
+        m_Mgrs.Add(mgr);
+    }
+
+    private void Update()
+    {
+        // An action may make a new manager for this animator meanwhile.
+        foreach (SPAnimStateMgr mgr in m_Mgrs.ToArray())
+        {
+            mgr.Tick();
+        }
+    }
+}
