@@ -30,7 +30,8 @@ namespace ButterflyPlayer
             string line = path + " (" + N(p.x) + ", " + N(p.y) + ")";
             SpriteRenderer sr = t.GetComponent<SpriteRenderer>();
             if (sr != null)
-                line += " sprite=" + (sr.sprite == null ? "none" : sr.sprite.name) + " alpha=" + N(sr.color.a) + (sr.enabled ? "" : " hidden");
+                line += " sprite=" + (sr.sprite == null ? "none" : sr.sprite.name) + " alpha=" + N(sr.color.a) + (sr.enabled ? "" : " hidden")
+                    + (sr.sharedMaterial == null ? "" : " material=" + sr.sharedMaterial.name);
             Animator anim = t.GetComponent<Animator>();
             if (anim != null)
                 line += " anim=" + anim.GetCurrentStateName(0) + "@" + N(anim.GetCurrentAnimatorStateInfo(0).normalizedTime);

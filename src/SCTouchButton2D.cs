@@ -25,6 +25,7 @@ public class SCTouchButton2D : SCTouchBase2D
 				// visible change.
 				desSprite = srcSprite;
 			}
+			_init = false;
 		}
 	} // function Init
 
@@ -80,6 +81,7 @@ public class SCTouchButton2D : SCTouchBase2D
         OnPress();
         // Reset here so the first move that stays inside the button does not fire OnBack.
         _isout = false;
+        clickTime = Time.time;
         return base.OnTouchDown(T);
     }
 

@@ -10,6 +10,9 @@ using Xunit;
 /// </summary>
 public static class PlayerRun
 {
+    /// <summary>Tests that run the engine in this process take this lock, as its state is static.</summary>
+    public static readonly object Engine = new object();
+
     public static string Run(string scene, string commands, string prefs = null, params string[] extra)
     {
         prefs = prefs ?? NewFolder();

@@ -102,6 +102,18 @@ namespace UnityEngine
 
     public sealed class AudioListener : Behaviour
     {
-        public static bool pause;
+        static bool paused;
+
+        /// <summary>Pauses every source; the stand-in prints each change, as it prints each clip.</summary>
+        public static bool pause
+        {
+            get { return paused; }
+            set
+            {
+                if (paused != value)
+                    EngineHost.Print(value ? "audio: paused" : "audio: resumed");
+                paused = value;
+            }
+        }
     }
 }

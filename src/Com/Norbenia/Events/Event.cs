@@ -23,7 +23,7 @@ namespace Com.Norbenia.Events
 		/// </summary>
 		public virtual Event clone()
 		{
-			return this;
+			return (Event)MemberwiseClone();
 		}
 	}
 }
