@@ -18,15 +18,6 @@ public class IWGameEventMgr
             m_Callback = callback;
         }
 
-        /// <summary>
-        /// True when the callback belongs to a destroyed object, which must not be called.
-        /// </summary>
-        public bool IsDestroyed()
-        {
-            UnityEngine.Object owner = m_Callback.Target as UnityEngine.Object;
-            return !ReferenceEquals(owner, null) && owner == null;
-        }
-
         public void Invoke(IWGameEvent gameEvent)
         {
             m_Callback(gameEvent);
@@ -90,8 +81,7 @@ public class IWGameEventMgr
 
     /// <summary>
     /// Calls the listeners registered when the broadcast starts, in the order they were added. A
-    /// listener may add or remove listeners meanwhile; that counts from the next broadcast. A
-    /// listener whose object was destroyed without removing it is dropped instead.
+    /// listener may add or remove listeners meanwhile; that counts from the next broadcast.
     /// </summary>
     public void Broadcast(int id, params object[] parameters)
     {
@@ -101,12 +91,7 @@ public class IWGameEventMgr
 
         IWGameEvent gameEvent = new IWGameEvent(id, parameters);
         foreach (VoidDelegate listener in list.ToArray())
-        {
-            if (listener.IsDestroyed())
-                list.Remove(listener);
-            else
-                listener.Invoke(gameEvent);
-        }
+            listener.Invoke(gameEvent);
     }
 
     public bool HasListener(int id)

@@ -1,0 +1,99 @@
+using Xunit;
+
+public class ShellTests
+{
+    const string Bar = "IWNguiMgr/PanelUI/";
+    const string Setting = "IWNguiMgr/PanelSetting/";
+
+    [Fact]
+    public void PageBarTurnsPagesGoesHomeAndFitsItsArrows()
+    {
+        string output = PlayerRun.Run("story_01", "dump;click " + Bar + "SpriteRight;dump;click " + Bar + "SpriteLeft;click "
+            + Bar + "SpriteHome;dump;load story_01;key Escape;dump");
+        string[] dumps = output.Split("/Main Camera");
+        Assert.DoesNotContain("/SpriteLeft", dumps[1]);
+        Assert.Contains("/SpriteRight", dumps[1]);
+        Assert.Contains("/SpriteLeft", dumps[2]);
+        Assert.Contains("/SpriteRight", dumps[2]);
+        PlayerRun.InOrder(output, "sound: BF_003", "sound: BF_003", "sound: BF_004", "/EnterButton", "sound: BF_004", "/EnterButton");
+
+        string last = PlayerRun.Run("story_16", "dump");
+        Assert.Contains("/SpriteLeft", last);
+        Assert.DoesNotContain("/SpriteRight", last);
+    }
+
+    [Fact]
+    public void HomeEnterButtonStartsTheStory()
+    {
+        string output = PlayerRun.Run("home", "click EnterButton;dump");
+        PlayerRun.InOrder(output, "sound: BF_001", "/SL01_BF");
+    }
+
+    [Fact]
+    public void SettingsPauseTheLevelAndAreSavedForTheNextRun()
+    {
+        string prefs = PlayerRun.NewFolder();
+        string first = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;tap -2 -1;dump;click " + Setting + "SpriteHead/CheckSound;click "
+            + Setting + "Text1/ReadMethods/Container2;click " + Setting + "Text1/Content/Container1;click " + Setting + "Link/Email;click "
+            + Setting + "Link/Evaluation;click " + Setting + "Link/Share_G;click " + Setting + "Link/Share_F;click " + Setting + "Link/Share_T;click "
+            + Setting + "SpriteHead/SpriteHomeBack;tap -2 -1;dump", prefs);
+        PlayerRun.InOrder(first, "sound: BF_002", "anim=idle", "Click Sound Button >= False", "Read >= 2", "Select >= 1",
+            "url: mailto:", "url: https://example.com/review", "url: https://example.com/googletalk", "url: https://example.com/facebook",
+            "url: https://example.com/twitter", "anim=walk");
+        Assert.DoesNotContain("sound: BF_005", first);
+
+        string second = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;click " + Setting + "Text1/ReadMethods/Container2;click "
+            + Setting + "SpriteHead/CheckSound;key Escape;tap -2 -1", prefs);
+        Assert.DoesNotContain("Read >=", second);
+        Assert.DoesNotContain("Music_story", second);
+        PlayerRun.InOrder(second, "Click Sound Button >= True", "sound: BF_005");
+    }
+
+    [Fact]
+    public void GameLevelsPlayTheirOwnMusicAndTheStoryMusicOnlyFadesForThem()
+    {
+        string output = PlayerRun.Run("story_01", "load story_02;load game_02;load story_03;load home;load story_01");
+        PlayerRun.InOrder(output, "sound: Music_story", "sound: Music_game_02", "sound: Music_home", "sound: Music_story");
+        Assert.Equal(3, output.Split("sound: Music_story").Length);
+    }
+
+    [Fact]
+    public void NarrationReadsThePageThenTurnsItOnlyInReadModeZero()
+    {
+        string output = PlayerRun.Run("story_01", "wait 1.5;dump;wait 2");
+        PlayerRun.InOrder(output, "sound: R_story_01_English", "sound: BF_003", "/Tree", "sound: R_story_02_English");
+
+        string quiet = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;click " + Setting + "Text1/ReadMethods/Container1;click "
+            + Setting + "SpriteHead/SpriteHomeBack;load story_01;wait 3");
+        Assert.DoesNotContain("R_story", quiet);
+    }
+
+    [Fact]
+    public void PauseStopsAudioAndTouchesUntilResumed()
+    {
+        string output = PlayerRun.Run("story_01", "pause true;tap -2 -1;dump;pause false;tap -2 -1");
+        PlayerRun.InOrder(output, "audio: paused", "anim=idle", "audio: resumed", "sound: BF_005");
+        int paused = output.IndexOf("audio: paused");
+        Assert.DoesNotContain("BF_005", output.Substring(paused, output.IndexOf("audio: resumed") - paused));
+    }
+
+    [Fact]
+    public void EscapeQuitsOnAndroidOnly()
+    {
+        Assert.DoesNotContain("/Main Camera", PlayerRun.Run("home", "key Escape;dump", null, "--android"));
+        Assert.Contains("/EnterButton", PlayerRun.Run("home", "key Escape;dump"));
+    }
+
+    [Fact]
+    public void EventListenerRemovedThroughANewVoidDelegate()
+    {
+        int calls = 0;
+        CallbackEvent callback = e => calls += e.GetParameter<int>(0);
+        IWGameEventMgr.Instance.AddListener(9001, new IWGameEventMgr.VoidDelegate(callback));
+        IWGameEventMgr.Instance.Broadcast(9001, 2);
+        IWGameEventMgr.Instance.RemoveListener(9001, new IWGameEventMgr.VoidDelegate(callback));
+        IWGameEventMgr.Instance.Broadcast(9001, 5);
+        Assert.Equal(2, calls);
+        Assert.False(IWGameEventMgr.Instance.HasListener(9001));
+    }
+}
