@@ -56,34 +56,39 @@ public class Game10Tests
     [Fact]
     public void DrawDropsPointsOutsideTheButterflyMirrorsTheRightWingAndClampsTheSwatchIndex()
     {
-        GameObject bf = null;
-        GL10Draw draw = null;
-        Texture2D[] brushes = { new Texture2D(1, 1), new Texture2D(1, 1) };
-        EngineHost.Build(() =>
+        lock (PlayerRun.Engine)
         {
-            bf = new GameObject("bf");
-            bf.transform.position = new Vector3(1, 0, 0);
-            draw = new GameObject("draw").AddComponent<GL10Draw>();
-            draw.m_BrushTextures = brushes;
-        });
-        BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
-        typeof(GL10Draw).GetField("m_DrawGameObject", own).SetValue(draw, new GL10Draw.DrawGameObject { mSelf = bf.transform });
-        draw.m_FirstScaleAnim = false;
-        System.Func<float, float, Vector2> begin = (x, y) =>
-        {
-            IWGameEventMgr.Instance.Broadcast((int)GL10Base.ID.ID_Input_BeginPoint, new Vector3(x, y, 0));
-            return (Vector2)typeof(GL10Draw).GetField("prePoint", own).GetValue(draw);
-        };
-        foreach (Vector2 p in new[] { begin(0, 1), begin(2, 1), begin(3.6f, 0), begin(1, -2.6f) })
-        {
-            // Local (-1, 1) and its mirror (1, 1) give the same point; x 2.6 and y -2.6 are dropped.
-            Assert.Equal(28f, p.x, 3);
-            Assert.Equal(100f, p.y, 3);
-        }
-        foreach (int index in new[] { 9, -3 })
-        {
-            IWGameEventMgr.Instance.Broadcast((int)GL10Base.ID.ID_Input_SelectColor, index);
-            Assert.Same(brushes[index > 0 ? 1 : 0], typeof(GL10Draw).GetField("m_DrawPoint", own).GetValue(draw));
+            string dir = PlayerRun.NewFolder();
+            EngineHost.Reset(dir, dir, 1);
+            GameObject bf = null;
+            GL10Draw draw = null;
+            Texture2D[] brushes = { new Texture2D(1, 1), new Texture2D(1, 1) };
+            EngineHost.Build(() =>
+            {
+                bf = new GameObject("bf");
+                bf.transform.position = new Vector3(1, 0, 0);
+                draw = new GameObject("draw").AddComponent<GL10Draw>();
+                draw.m_BrushTextures = brushes;
+            });
+            BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+            typeof(GL10Draw).GetField("m_DrawGameObject", own).SetValue(draw, new GL10Draw.DrawGameObject { mSelf = bf.transform });
+            draw.m_FirstScaleAnim = false;
+            System.Func<float, float, Vector2> begin = (x, y) =>
+            {
+                IWGameEventMgr.Instance.Broadcast((int)GL10Base.ID.ID_Input_BeginPoint, new Vector3(x, y, 0));
+                return (Vector2)typeof(GL10Draw).GetField("prePoint", own).GetValue(draw);
+            };
+            foreach (Vector2 p in new[] { begin(0, 1), begin(2, 1), begin(3.6f, 0), begin(1, -2.6f) })
+            {
+                // Local (-1, 1) and its mirror (1, 1) give the same point; x 2.6 and y -2.6 are dropped.
+                Assert.Equal(28f, p.x, 3);
+                Assert.Equal(100f, p.y, 3);
+            }
+            foreach (int index in new[] { 9, -3 })
+            {
+                IWGameEventMgr.Instance.Broadcast((int)GL10Base.ID.ID_Input_SelectColor, index);
+                Assert.Same(brushes[index > 0 ? 1 : 0], typeof(GL10Draw).GetField("m_DrawPoint", own).GetValue(draw));
+            }
         }
     }
 }
