@@ -14,7 +14,8 @@ namespace UnityEngine
         public Material sharedMaterial
         {
             get { return shared; }
-            set { shared = value; instanced = false; }
+            // The renderer's own instance given back stays its own, as Unity keeps its owner.
+            set { shared = value; instanced = value != null && value.owner == this; }
         }
 
         // The renderer's own copy of its material, made on the first read, as Unity does.
@@ -25,7 +26,7 @@ namespace UnityEngine
                 if (!instanced)
                 {
                     Material from = shared ?? new Material(Shader.Find("Sprites/Default")) { name = "Sprites-Default" };
-                    shared = new Material(from) { name = from.name + " (Instance)" };
+                    shared = new Material(from) { name = from.name + " (Instance)", owner = this };
                     instanced = true;
                 }
                 return shared;
@@ -74,6 +75,7 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Texture> textures;
+        internal Renderer owner;    // the renderer whose material read made this instance
 
         public Shader shader;
 
