@@ -1,4 +1,4 @@
-// The player's `dump`: every active object with its path, position, sprite, animator state and alpha.
+// The player's `dump`: every active object with its path, position, sprite, animator state and alpha (z last, when not 0).
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
@@ -34,6 +34,8 @@ namespace ButterflyPlayer
             Animator anim = t.GetComponent<Animator>();
             if (anim != null)
                 line += " anim=" + anim.GetCurrentStateName(0) + "@" + N(anim.GetCurrentAnimatorStateInfo(0).normalizedTime);
+            if (p.z != 0)
+                line += " z=" + N(p.z);
             EngineHost.Print(line);
             foreach (Transform child in t)
                 Walk(child, path + "/" + child.name);
