@@ -163,8 +163,9 @@ namespace ButterflyPlayer
                 case "menu":
                     GameObject owner = GameObject.Find(a[1]);
                     foreach (Component c in owner.GetComponents<Component>())
-                        if (c.GetType().GetMethod(a[2], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) != null)
-                            EngineHost.InvokeMessage(c, a[2]);
+                        foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+                            if (m.Name == a[2] || m.GetCustomAttribute<ContextMenu>()?.menuItem == a[2])   // by name or by its menu item
+                                EngineHost.InvokeMessage(c, m.Name);
                     EngineHost.Frame();
                     break;
                 case "type":

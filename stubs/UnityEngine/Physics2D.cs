@@ -186,7 +186,21 @@ namespace UnityEngine
         Vector2 force = Vector2.zero;
 
         public Vector2 velocity = Vector2.zero;
-        public bool isKinematic;
+        bool kinematic;
+
+        // Taken out of physics control: switching it on stops the body, which then moves only as its transform is set.
+        public bool isKinematic
+        {
+            get { return kinematic; }
+            set
+            {
+                if (value && !kinematic)
+                {
+                    velocity = Vector2.zero;
+                }
+                kinematic = value;
+            }
+        }
         public float gravityScale = 1f;
 
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
