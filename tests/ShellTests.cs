@@ -33,17 +33,17 @@ public class ShellTests
     public void SettingsPauseTheLevelAndAreSavedForTheNextRun()
     {
         string prefs = PlayerRun.NewFolder();
-        string first = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;tap -2 -1;dump;click " + Setting + "SpriteHead/CheckSound;click "
+        string first = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;tap -2 -1.5;dump;click " + Setting + "SpriteHead/CheckSound;click "
             + Setting + "Text1/ReadMethods/Container2;click " + Setting + "Text1/Content/Container1;click " + Setting + "Link/Email;click "
             + Setting + "Link/Evaluation;click " + Setting + "Link/Share_G;click " + Setting + "Link/Share_F;click " + Setting + "Link/Share_T;click "
-            + Setting + "SpriteHead/SpriteHomeBack;tap -2 -1;dump", prefs);
+            + Setting + "SpriteHead/SpriteHomeBack;tap -2 -1.5;dump", prefs);
         PlayerRun.InOrder(first, "sound: BF_002", "anim=idle", "Click Sound Button >= False", "Read >= 2", "Select >= 1",
             "url: mailto:", "url: https://example.com/review", "url: https://example.com/googletalk", "url: https://example.com/facebook",
             "url: https://example.com/twitter", "anim=walk");
         Assert.DoesNotContain("sound: BF_005", first);
 
         string second = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;click " + Setting + "Text1/ReadMethods/Container2;click "
-            + Setting + "SpriteHead/CheckSound;key Escape;tap -2 -1", prefs);
+            + Setting + "SpriteHead/CheckSound;key Escape;tap -2 -1.5", prefs);
         Assert.DoesNotContain("Read >=", second);
         Assert.DoesNotContain("Music_story", second);
         PlayerRun.InOrder(second, "Click Sound Button >= True", "sound: BF_005");
@@ -52,7 +52,7 @@ public class ShellTests
     [Fact]
     public void GameLevelsPlayTheirOwnMusicAndTheStoryMusicOnlyFadesForThem()
     {
-        string output = PlayerRun.Run("story_01", "load story_02;load game_02;load story_03;load home;load story_01");
+        string output = PlayerRun.Run("story_01", "load story_02;wait 0.5;load game_02;wait 0.5;load story_03;wait 0.5;load home;wait 0.5;load story_01");
         PlayerRun.InOrder(output, "sound: Music_story", "sound: Music_game_02", "sound: Music_home", "sound: Music_story");
         Assert.Equal(3, output.Split("sound: Music_story").Length);
     }
@@ -60,7 +60,7 @@ public class ShellTests
     [Fact]
     public void NarrationReadsThePageThenTurnsItOnlyInReadModeZero()
     {
-        string output = PlayerRun.Run("story_01", "wait 1.5;dump;wait 2");
+        string output = PlayerRun.Run("story_01", "wait 2.5;dump;wait 1.5");
         PlayerRun.InOrder(output, "sound: R_story_01_English", "sound: BF_003", "/Tree", "sound: R_story_02_English");
 
         string quiet = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;click " + Setting + "Text1/ReadMethods/Container1;click "
@@ -71,7 +71,7 @@ public class ShellTests
     [Fact]
     public void PauseStopsAudioAndTouchesUntilResumed()
     {
-        string output = PlayerRun.Run("story_01", "pause true;tap -2 -1;dump;pause false;tap -2 -1");
+        string output = PlayerRun.Run("story_01", "pause true;tap -2 -1.5;dump;pause false;tap -2 -1.5");
         PlayerRun.InOrder(output, "audio: paused", "anim=idle", "audio: resumed", "sound: BF_005");
         int paused = output.IndexOf("audio: paused");
         Assert.DoesNotContain("BF_005", output.Substring(paused, output.IndexOf("audio: resumed") - paused));

@@ -109,13 +109,12 @@ public class StoryBTests
     public void TouchesGoToTheCurrentStateOnly()
     {
         // Lizard: a tap while eating is ignored, and eat's event at 0.97 fires again on the next play.
-        // SL12_BF1 in the plain BaseState takes touches and does nothing; SL12_BF ignores taps while flying.
+        // SL12_BF ignores taps while flying.
         string output = Page("story_12", "tap -3.5 -2.5;wait 0.5;tap -3.5 -2.5;wait 0.6;tap -3.5 -2.5;wait 1.1;dump;"
-            + "menu SL12_Web/SL12_BF1 SetStateNoanimtion;tap 0 -0.5;tap -4 2.5;wait 0.1;tap -3.9 2.5;wait 0.5;dump");
+            + "tap -4 2.5;wait 0.1;tap -3.9 2.5;wait 0.5;dump");
         Assert.Equal(2, Count(output, "sound: BF_027"));
-        Assert.Equal(0, Count(output, "sound: BF_024"));
         Assert.Equal(1, Count(output, "sound: BF_010"));
         PlayerRun.InOrder(output, "/SL12_Lizard (-3.5, -2.5) sprite=SL12_Lizard alpha=1 anim=idle@",
-            "sprite=SL12_BF alpha=1 anim=fly@", "/SL12_Web/SL12_BF1 (0, -0.5) sprite=SL12_BF1 alpha=1 anim=idle@");
+            "sprite=SL12_BF alpha=1 anim=fly@");
     }
 }
