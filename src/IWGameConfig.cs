@@ -43,7 +43,7 @@ public class IWGameConfig
     /// </summary>
     public int GameReadConfig
     {
-        get { return Mathf.Clamp(PlayerPrefs.GetInt(KEY_READ, 0), 0, 2); }
+        get { return PlayerPrefs.GetInt(KEY_READ, 0); }
         set { PlayerPrefs.SetInt(KEY_READ, value); }
     }
 
@@ -52,7 +52,7 @@ public class IWGameConfig
     /// </summary>
     public int GameSelectConfig
     {
-        get { return Mathf.Clamp(PlayerPrefs.GetInt(KEY_SELECT, 0), 0, 1); }
+        get { return PlayerPrefs.GetInt(KEY_SELECT, 0); }
         set { PlayerPrefs.SetInt(KEY_SELECT, value); }
     }
 

@@ -109,7 +109,6 @@ public class StoryATests
 }
 
 /// <summary>The touch and state-event rules, on the engine stand-in in this process.</summary>
-[Collection("StoryA engine")]
 public class StoryARuleTests
 {
     static void Frames(int n) { for (int i = 0; i < n; i++) EngineHost.Frame(); }
@@ -117,22 +116,25 @@ public class StoryARuleTests
     [Fact]
     public void StateEventsFireOncePerPlayAndOnEachLoopWhenAsked()
     {
-        EngineHost.Reset(Path.GetTempPath(), PlayerRun.NewFolder(), 1);
-        Animator animator = null;
-        EngineHost.Build(() => { animator = new GameObject("A").AddComponent<Animator>(); animator.AddState("idle"); animator.AddState("run", 0.5f); });
-        SPAnimStateMgr mgr = new SPAnimStateMgr(animator);
-        mgr.RunStateAnimAdd(new[] { "idle", "run" });
-        int once = 0, loops = 0;
-        mgr["run"].addStateEvent(0.5f, () => once++);
-        mgr["run"].addStateEvent(0.5f, () => loops++, true);
-        Frames(60);
-        Assert.Equal((0, 0), (once, loops));
-        mgr["run"].Play();
-        Frames(120);
-        Assert.Equal((1, 4), (once, loops));
-        mgr["run"].Play();
-        Frames(30);
-        Assert.Equal((2, 5), (once, loops));
+        lock (PlayerRun.Engine)
+        {
+            EngineHost.Reset(Path.GetTempPath(), PlayerRun.NewFolder(), 1);
+            Animator animator = null;
+            EngineHost.Build(() => { animator = new GameObject("A").AddComponent<Animator>(); animator.AddState("idle"); animator.AddState("run", 0.5f); });
+            SPAnimStateMgr mgr = new SPAnimStateMgr(animator);
+            mgr.RunStateAnimAdd(new[] { "idle", "run" });
+            int once = 0, loops = 0;
+            mgr["run"].addStateEvent(0.5f, () => once++);
+            mgr["run"].addStateEvent(0.5f, () => loops++, true);
+            Frames(60);
+            Assert.Equal((0, 0), (once, loops));
+            mgr["run"].Play();
+            Frames(120);
+            Assert.Equal((1, 4), (once, loops));
+            mgr["run"].Play();
+            Frames(30);
+            Assert.Equal((2, 5), (once, loops));
+        }
     }
 
     class Probe : SCTouchObject { public List<string> Log = new List<string>(); }
@@ -150,37 +152,38 @@ public class StoryARuleTests
     [Fact]
     public void BaseStateGetsTheOwnersTouchesAndMovesOnlyWhenItsDownWantsThem()
     {
-        EngineHost.Reset(Path.GetTempPath(), PlayerRun.NewFolder(), 1);
-        Probe probe = null;
-        EngineHost.Build(() =>
+        lock (PlayerRun.Engine)
         {
-            GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
-            cam.transform.position = new Vector3(0, 0, -10);
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
-            camera.orthographicSize = 3.84f;
-            probe = new GameObject("Probe").AddComponent<Probe>();
-            probe.gameObject.AddComponent<BoxCollider2D>();
-        });
-        Frames(1);
-        void Drag()
-        {
-            EngineHost.SetMouse(Camera.main.WorldToScreenPoint(Vector3.zero));
-            EngineHost.SetButton(0, true);
-            Frames(3);
-            EngineHost.SetButton(0, false);
+            EngineHost.Reset(Path.GetTempPath(), PlayerRun.NewFolder(), 1);
+            Probe probe = null;
+            EngineHost.Build(() =>
+            {
+                GameObject cam = new GameObject("Main Camera") { tag = "MainCamera" };
+                cam.transform.position = new Vector3(0, 0, -10);
+                Camera camera = cam.AddComponent<Camera>();
+                camera.orthographic = true;
+                camera.orthographicSize = 3.84f;
+                probe = new GameObject("Probe").AddComponent<Probe>();
+                probe.gameObject.AddComponent<BoxCollider2D>();
+            });
             Frames(1);
+            void Drag()
+            {
+                EngineHost.SetMouse(Camera.main.WorldToScreenPoint(Vector3.zero));
+                EngineHost.SetButton(0, true);
+                Frames(3);
+                EngineHost.SetButton(0, false);
+                Frames(1);
+            }
+            Drag();
+            probe.MainFSM.ChangeState(new Recording { WantMoves = true });
+            Drag();
+            probe.MainFSM.ChangeState(new Recording());
+            Drag();
+            probe.MainFSM.ChangeState(null);
+            Drag();
+            Assert.Equal("enter down move move over exit enter down over exit", string.Join(" ", probe.Log));
         }
-        Drag();
-        probe.MainFSM.ChangeState(new Recording { WantMoves = true });
-        Drag();
-        probe.MainFSM.ChangeState(new Recording());
-        Drag();
-        probe.MainFSM.ChangeState(null);
-        Drag();
-        Assert.Equal("enter down move move over exit enter down over exit", string.Join(" ", probe.Log));
     }
 }
 
-[CollectionDefinition("StoryA engine", DisableParallelization = true)]
-public class StoryAEngineCollection { }
