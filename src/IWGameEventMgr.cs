@@ -86,7 +86,7 @@ public class IWGameEventMgr
     public void Broadcast(int id, params object[] parameters)
     {
         List<VoidDelegate> list;
-        if (!m_Listeners.TryGetValue(id, out list) || list.Count == 0)
+        if (!m_Listeners.TryGetValue(id, out list))
             return;
 
         IWGameEvent gameEvent = new IWGameEvent(id, parameters);

@@ -10,11 +10,10 @@ public class IWGameFullScreenEffect : MonoBehaviour
     private static IWGameFullScreenEffect m_single = null;
 
     GameObject m_Effect;
-    IEnumerator m_Holding;
 
     /// <summary>
     /// Shows the effect for time seconds, then hides it and calls done. A negative time keeps it
-    /// up until the next level load. A level load ends the effect without calling done.
+    /// up until the next level load.
     /// </summary>
     public static void Holder(float time, DelegateFunc done = null)
     {
@@ -32,24 +31,18 @@ public class IWGameFullScreenEffect : MonoBehaviour
 
     void Show(float time, DelegateFunc done)
     {
-        StopHolding();
         IWGameEventMgr.Instance.Broadcast((int)IWGameEventID.IW_EVENT_OnBeginFullScreen);
         m_Effect.SetActive(true);
 
         if (time >= 0)
-        {
-            m_Holding = Hold(time, done);
-            StartCoroutine(m_Holding);
-        }
+            StartCoroutine(Hold(time, done));
     }
 
     IEnumerator Hold(float time, DelegateFunc done)
     {
         yield return new WaitForSeconds(time);
-        m_Holding = null;
         Hide();
-        if (done != null)
-            done();
+        done();
     }
 
     void Hide()
@@ -58,21 +51,9 @@ public class IWGameFullScreenEffect : MonoBehaviour
         m_Effect.SetActive(false);
     }
 
-    void StopHolding()
-    {
-        if (m_Holding != null)
-        {
-            StopCoroutine(m_Holding);
-            m_Holding = null;
-        }
-    }
-
     void OnLevelWasLoaded(int level)
     {
         if (m_Effect.activeSelf)
-        {
-            StopHolding();
             Hide();
-        }
     }
 }

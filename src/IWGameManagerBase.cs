@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public abstract class IWGameManagerBase<T> : IWGameManager where T : IWGameManagerBase<T>
 {
-    protected virtual void Awake()
+    void Awake()
     {
         Instance = this;
         DontDestroyOnLoad(gameObject);

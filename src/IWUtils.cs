@@ -18,9 +18,8 @@ public class IWUtils
 	/// </summary>
     public static void WriteObjectToJson(object m, string fileName)
     {
-        // Public fields are written as well as settable properties (read-only ones such as
-        // Vector3.normalized would recurse without end); the file is replaced.
-        System.Text.Json.JsonSerializerOptions options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true, IgnoreReadOnlyProperties = true };
+        // Public fields are written as well as properties; the file is replaced.
+        System.Text.Json.JsonSerializerOptions options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
         System.IO.File.WriteAllText(fileName, System.Text.Json.JsonSerializer.Serialize(m, options));
     }
 }

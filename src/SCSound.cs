@@ -75,11 +75,7 @@ public class SCSound : MonoBehaviour
         if (m_Pause)
             return;
 
-        AudioClip clip = LoadClip(name);
-        if (clip == null)
-            return;
-
-        m_Effect.clip = clip;
+        m_Effect.clip = LoadClip(name);
         m_Effect.Play();
     }
 
@@ -97,7 +93,7 @@ public class SCSound : MonoBehaviour
         }
 
         source.clip = LoadClip(name);
-        if (!m_Pause && source.clip != null)
+        if (!m_Pause)
             source.Play();
     }
 
@@ -109,7 +105,7 @@ public class SCSound : MonoBehaviour
         m_Background.Stop();
         m_Background.clip = clip;
         m_Background.volume = volume;
-        if (!m_Pause && clip != null)
+        if (!m_Pause)
             m_Background.Play();
     }
 
@@ -121,9 +117,6 @@ public class SCSound : MonoBehaviour
 
     AudioClip LoadClip(string name)
     {
-        AudioClip clip = Resources.Load<AudioClip>(defaultPath + name);
-        if (clip == null)
-            Debug.LogError("SCSound: no clip " + defaultPath + name);
-        return clip;
+        return Resources.Load<AudioClip>(defaultPath + name);
     }
 }

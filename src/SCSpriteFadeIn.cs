@@ -14,10 +14,6 @@ public static class SCSpriteFadeIn
     {
         foreach (SpriteRenderer r in renderers)
         {
-            if (r == null)
-            {
-                continue;
-            }
             Color c = r.color;
             c.a = alpha;
             r.color = c;
@@ -42,9 +38,6 @@ public static class SCSpriteFadeIn
             time += Time.deltaTime;
         }
         setSpriteRenderAlpha(renderers, 0);
-        if (done != null)
-        {
-            done();
-        }
+        done();
     }
 }

@@ -229,12 +229,7 @@ public class SPAnimStateMgr
     /// </summary>
     internal void Tick()
     {
-        // A destroyed animator has nothing more to run.
-        if (animator == null)
-        {
-            return;
-        }
-        foreach (State s in new List<State>(m_States.Values))
+        foreach (State s in m_States.Values)
         {
             s.Tick();
         }

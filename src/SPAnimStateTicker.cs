@@ -16,8 +16,7 @@ public class SPAnimStateTicker : MonoBehaviour
 
     private void Update()
     {
-        // An action may make a new manager for this animator meanwhile.
-        foreach (SPAnimStateMgr mgr in m_Mgrs.ToArray())
+        foreach (SPAnimStateMgr mgr in m_Mgrs)
         {
             mgr.Tick();
         }

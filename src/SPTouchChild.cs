@@ -17,29 +17,14 @@ public class SPTouchChild : SCTouchBase2D
     private Func<Info, bool> m_OnTouchDown = null;
 
     /// <summary>
-    /// Makes child a tap area (with a box collider if it has no collider) that calls onTouchDown.
+    /// Makes child a tap area, with a box collider, that calls onTouchDown.
     /// </summary>
     public static SPTouchChild Create(GameObject child, Func<Info, bool> onTouchDown)
     {
-        if (child.GetComponent<Collider2D>() == null)
-        {
-            child.AddComponent<BoxCollider2D>();
-        }
+        child.AddComponent<BoxCollider2D>();
         SPTouchChild area = child.AddComponent<SPTouchChild>();
         area.m_OnTouchDown = onTouchDown;
         return area;
-    }
-
-    /// <summary>
-    /// A tap area belongs to its page, so, as BF_Base does, it takes no touches while the game is
-    /// not running.
-    /// </summary>
-    public override void OnUpdate()
-    {
-        if (IWGameManager.Instance.IsGameRunning())
-        {
-            base.OnUpdate();
-        }
     }
 
     public override bool OnTouchDown(Vector3 T)

@@ -1,7 +1,7 @@
 namespace Com.Norbenia.Events
 {
     /// <summary>
-    /// The type an Event's Target names; nothing dispatches through it yet.
+    /// The type an Event's Target names.
     /// </summary>
     public class EventDispatcher
     {

@@ -16,13 +16,11 @@ namespace Com.Norbenia.Utils
 
         /// <summary>
         /// The inverse by Gauss-Jordan elimination with partial pivoting; this matrix is left as
-        /// it was. Throws when the matrix is not square or is singular.
+        /// it was.
         /// </summary>
         public Matrix Invert()
         {
             int n = mat.GetLength(0);
-            if (n != mat.GetLength(1))
-                throw new InvalidOperationException("Only a square matrix has an inverse.");
 
             double[,] work = (double[,])mat.Clone();
             Matrix result = new Matrix(n, n);
@@ -39,8 +37,6 @@ namespace Com.Norbenia.Utils
                     if (Math.Abs(work[row, col]) > Math.Abs(work[pivot, col]))
                         pivot = row;
                 }
-                if (work[pivot, col] == 0)
-                    throw new InvalidOperationException("The matrix is singular.");
                 if (pivot != col)
                 {
                     SwapRows(work, pivot, col);
@@ -87,8 +83,6 @@ namespace Com.Norbenia.Utils
             int rows = a.mat.GetLength(0);
             int inner = a.mat.GetLength(1);
             int cols = b.mat.GetLength(1);
-            if (inner != b.mat.GetLength(0))
-                throw new InvalidOperationException("The matrix sizes do not match for a product.");
 
             Matrix result = new Matrix(rows, cols);
             for (int i = 0; i < rows; i++)
