@@ -162,10 +162,13 @@ namespace ButterflyPlayer
                     break;
                 case "menu":
                     GameObject owner = GameObject.Find(a[1]);
-                    foreach (Component c in owner.GetComponents<Component>())
-                        foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
-                            if (m.GetCustomAttributes<ContextMenu>().Any(item => item.menuItem == a[2]))
-                                EngineHost.InvokeMessage(c, m.Name);
+                    if (owner == null)
+                        EngineHost.Print("no object " + a[1]);
+                    else
+                        foreach (Component c in owner.GetComponents<Component>())
+                            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+                                if (m.GetCustomAttributes<ContextMenu>().Any(item => item.menuItem == a[2]))
+                                    EngineHost.InvokeMessage(c, m.Name);
                     EngineHost.Frame();
                     break;
                 case "type":

@@ -62,7 +62,7 @@ public class IWNguiMgr : Singleton<IWNguiMgr>
             m_PanelUI.DisVisible();
         else
             m_PanelUI.Visible();
-        m_PanelUI.gameObject.SendMessage("MSGHandleUIShowHide");
+        m_PanelUI.gameObject.SendMessage("MSGHandleUIShowHide", SendMessageOptions.DontRequireReceiver);
     }
 
     public void SpriteHome()

@@ -36,7 +36,6 @@ public class Game07Tests
         string end = output.Substring(output.IndexOf("sound: BF_039"));
         Assert.DoesNotContain("/GL07_Worm", end);
         Assert.DoesNotContain("/__/GL07_Pupa ", end);
-        Assert.DoesNotContain("error:", output);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 public class Game09Tests
@@ -59,7 +60,6 @@ public class Game09Tests
         PlayerRun.InOrder(output, expected.ToArray());
         Assert.Contains("sound: BF_065", output);
         Assert.DoesNotContain("/box/s", output.Substring(output.LastIndexOf("/box ")));
-        Assert.DoesNotContain("error:", output);
     }
 
     [Fact]
@@ -102,5 +102,34 @@ public class Game09Tests
         string output = PlayerRun.Run("game_09", "wait 0.5;tap -1.1 1.35;wait 0.1;tap -1.1 1.35;wait 0.3;tap 0.9 0.35;wait 0.3");
         Assert.Equal(new[] { "点击 UpLeft", "sound: BF_055", "点击 DownRight", "sound: BF_055" },
             output.Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("点击") || l.StartsWith("sound: BF_055")));
+    }
+
+    [Fact]
+    public void FlyPathPicksOnePointWithinHalfAUnitOfEachChild()
+    {
+        lock (PlayerRun.Engine)
+        {
+            string dir = PlayerRun.NewFolder();
+            EngineHost.Reset(dir, dir, 1);
+            GL09_FlyPath fly = null;
+            EngineHost.Build(() =>
+            {
+                GameObject path = new GameObject("GL09_FlyPath");
+                for (int i = 0; i < 4; i++)
+                {
+                    Transform child = new GameObject("n" + i).transform;
+                    child.parent = path.transform;
+                    child.position = new Vector3(3 * i, i % 2 == 0 ? 1 : -1, 0);
+                }
+                fly = path.AddComponent<GL09_FlyPath>();
+            });
+            for (int n = 0; n < 20; n++)
+            {
+                Vector3[] points = fly.RandomPath();
+                Assert.Equal(4, points.Length);
+                for (int i = 0; i < 4; i++)
+                    Assert.InRange(Vector3.Distance(points[i], fly.transform.GetChild(i).position), 0f, 0.5f);
+            }
+        }
     }
 }

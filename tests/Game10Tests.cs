@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -15,11 +14,6 @@ public class Game10Tests
         return "down " + x + " -3.14;move 0 " + y + ";up 0 " + y + ";wait 1;";
     }
 
-    static int Count(string output, string text)
-    {
-        return output.Split('\n').Count(l => l.Trim() == text);
-    }
-
     [Fact]
     public void PlaysEggColouringDecorationsAndPhotoToTheCelebration()
     {
@@ -28,7 +22,6 @@ public class Game10Tests
         PlayerRun.InOrder(output, "sound: BF_058", "sound: BF_059", "sound: BF_058", "sound: BF_060", "sound: BF_061",
             "sound: BF_060", "sound: BF_060", "sound: BF_060", "sound: BF_060", "sound: BF_064", "sound: BF_065",
             "sound: BF_066", "sound: BF_067", "sound: BF_039", "/GL10GamePhoto/Photo (0, 0)", "/IWGameFullScreenEffect/Effect");
-        Assert.DoesNotContain("error:", output);
     }
 
     [Fact]
@@ -37,8 +30,8 @@ public class Game10Tests
         string output = PlayerRun.Run("game_10", "tap 0 0;wait 1;dump;tap 0 0;wait 1;dump;tap 0 0;wait 1;dump;tap 0 0;wait 1;dump");
         PlayerRun.InOrder(output, "anim=crack@0\n", "sound: BF_058", "anim=crack@0.28\n", "sound: BF_058", "anim=crack@0.48\n",
             "sound: BF_059", "sound: BF_058", "/Butterfly1 (0, 0)");
-        Assert.Equal(3, Count(output, "sound: BF_058"));
-        Assert.Equal(1, Count(output, "sound: BF_059"));
+        Assert.Equal(3, PlayerRun.Count(output, "sound: BF_058"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_059"));
         Assert.DoesNotContain("/GL10Egg", output.Substring(output.LastIndexOf("sound:")));
     }
 
@@ -49,7 +42,7 @@ public class Game10Tests
         PlayerRun.InOrder(output, "sound: BF_060", "/Butterfly1/Decoration/chujiao (0, 2.3) sprite=Chujiao_shadow1",
             "/item (1) (3, 0) sprite=Chujiao_1", "/Things_Maozi (0, -4.5)",
             "/Butterfly1/Decoration/chujiao (0, 2.3) sprite=Chujiao_1", "/Things_Maozi (0, -3.14)");
-        Assert.Equal(1, Count(output, "sound: BF_060"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_060"));
     }
 
     // GL10Draw's rules, as GL10Input and GL10Select broadcast to it; what it keeps is private.

@@ -16,8 +16,6 @@ public class Game13Tests
         })));
     }
 
-    static int Count(string output, string pattern, RegexOptions options = RegexOptions.None) { return Regex.Matches(output, pattern, options).Count; }
-
     /// <summary>The x of a flown-off butterfly (a root once it has left its set) in the last dump.</summary>
     static float X(string output, string name)
     {
@@ -30,13 +28,13 @@ public class Game13Tests
     {
         string output = PlayerRun.Run("game_13", "wait 3.3;dump;" + Taps(Game13Levels.Names) + "dump;wait 4.5;dump;wait 2.1");
         string hint = output.Substring(0, output.IndexOf("有点击信息"));
-        Assert.Equal(1, Count(hint, "/body .*anim=fly"));
-        Assert.Equal(10, Count(output, "sound: BF_07[234]"));
-        Assert.Equal(10, Count(output, "sound: BF_071"));
+        Assert.Single(Regex.Matches(hint, "/body .*anim=fly"));
+        Assert.Equal(10, Regex.Matches(output, "sound: BF_07[234]").Count);
+        Assert.Equal(10, PlayerRun.Count(output, "sound: BF_071"));
         Assert.Contains("/GL13_TouchWave(Clone)", output);
         string after = output.Substring(output.LastIndexOf("/Main Camera"));
         Assert.DoesNotContain("/GL13_UI/GL13_Butterfly", after);
-        Assert.Equal(10, Count(after, @"^/GL13_Butterfly\w/body .*anim=fly", RegexOptions.Multiline));
+        Assert.Equal(10, Regex.Matches(after, @"(?m)^/GL13_Butterfly\w/body .*anim=fly").Count);
         Assert.Contains("sound: BF_070", hint); // the bird and the seesaw on their loops
         Assert.Contains("sound: BF_069", hint);
         PlayerRun.InOrder(output, "有点击信息", "/IWGameFullScreenEffect/Effect", "sound: BF_039");
@@ -46,8 +44,8 @@ public class Game13Tests
     public void AButterflyTappedTwiceFliesOnceAndTheSecondTapIsAMiss()
     {
         string output = PlayerRun.Run("game_13", "wait 0.5;" + Taps("A", "A") + "wait 4.5;dump");
-        Assert.Equal(1, Count(output, "sound: BF_07[234]"));
-        Assert.Equal(3, Count(output, "sound: BF_071"));
+        Assert.Single(Regex.Matches(output, "sound: BF_07[234]"));
+        Assert.Equal(3, PlayerRun.Count(output, "sound: BF_071"));
         Assert.True(X(output, "A") > 5.76f);
     }
 
@@ -63,8 +61,7 @@ public class Game13Tests
     }
 
     [Theory]
-    [InlineData("A", 1)]  // turns by its `right`, which faces right
-    [InlineData("C", -1)] // turns by its `right`, turned round to face left
+    [InlineData("C", -1)] // turns by its `right`, turned round to face left (A, facing right: the tapped-twice test)
     [InlineData("E", 1)]  // drawn facing left: out to the right
     [InlineData("D", -1)] // drawn facing right: out to the left
     public void ATappedButterflyFliesOffTheSideItsFacingGives(string name, int side)

@@ -36,11 +36,6 @@ public class Game14Tests
         return "wait 3;dump;tap 0 0;wait 0.1;" + string.Concat(Enumerable.Repeat("tap 0 0;wait 0.25;tap 0 0;wait 0.25;tap 0 0;wait 0.2667;", cycles));
     }
 
-    static int Count(string output, string text)
-    {
-        return Regex.Matches(output, Regex.Escape(text)).Count;
-    }
-
     [Fact]
     public void GameFliesFromTheFlowerOverTheStumpsToTheTreeAndCelebrates()
     {
@@ -71,8 +66,8 @@ public class Game14Tests
         string output = PlayerRun.Run("game_14", Fly(6) + "tap 0 0;wait 0.6;dump;tap 0 0;wait 2;tap 0 0;dump;wait 2.6;dump");
         PlayerRun.InOrder(output, "sound: BF_078", "/GamePlayer (-3.8, -2.76) sprite=GamePlayer alpha=1 anim=died", "/GL14_FX(Clone) (-3.8, -1.95)",
             "/background/CloseRange/Stump01 (3, -3)", "/GamePlayer (-6.5, 0)", "/GamePlayer (-3.8, -1.36)", "/GL14_gestures/hand");
-        Assert.Equal(1, Count(output, "sound: BF_078"));
-        Assert.Equal(1, Count(output, "sound: BF_079"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_078"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_079"));
     }
 
     [Fact]
@@ -92,5 +87,11 @@ public class Game14Tests
         string output = PlayerRun.Run("game_14_editor", "wait 0.2;move 0 0;key E;dump;key R;dump", null, "--datapath", src);
         PlayerRun.InOrder(output, "/Level/Tree (0, 0)", "/Level/Flower (0, 0)");
         Assert.DoesNotContain("/Level/Empty", output);
+    }
+
+    [Fact]
+    public void ResetPolygonMenuOnTheStumpsHitLogsItsPathCount()
+    {
+        Assert.Contains("Path Count 1", PlayerRun.Run("game_14", "menu __/Stump02/hit ResetPolygon2D"));
     }
 }

@@ -17,8 +17,6 @@ public class Games0204Tests
 
     static float F(Group g) { return float.Parse(g.Value, CultureInfo.InvariantCulture); }
 
-    static int Count(string output, string text) { return Regex.Matches(output, Regex.Escape(text)).Count; }
-
     static string Drag(string from, string to) { return ";down " + from + ";move " + to + ";wait 0.5;up " + to; }
 
     [Fact]
@@ -36,8 +34,7 @@ public class Games0204Tests
         PlayerRun.InOrder(end, "sound: BF_034", "sound: BF_035", "sound: BF_037", "完成拼图", "sound: BF_038",
             "sound: BF_034", "完成拼图", "sound: BF_038", "完成拼图", "sound: BF_038",
             "拼图游戏完成了", "sound: BF_039", "/IWGameFullScreenEffect/Effect");
-        Assert.Equal(12, Count(end, "sound: BF_037"));
-        Assert.DoesNotContain("error:", end);
+        Assert.Equal(12, PlayerRun.Count(end, "sound: BF_037"));
     }
 
     [Fact]
@@ -100,9 +97,8 @@ public class Games0204Tests
         PlayerRun.InOrder(output, "sound: BF_041", "sound: BF_041", "sound: BF_041", "sound: BF_041",
             "sound: BF_043", "sound: BF_043", "sound: BF_043", "sound: BF_039", "sound: BF_009",
             "/GL04Flower (4.6, -3) sprite=GL04Flower alpha=1 anim=run", "/GL04Photos/Photo3", "/IWGameFullScreenEffect/Effect");
-        Assert.Equal(4, Count(output, "sound: BF_041"));
+        Assert.Equal(4, PlayerRun.Count(output, "sound: BF_041"));
         Assert.Empty(Flies(output));
-        Assert.DoesNotContain("error:", output);
     }
 
     [Fact]
@@ -121,7 +117,7 @@ public class Games0204Tests
         Vector blue = start["BLUE1"], red = start["RED1"];
         // Blue, blue again (it stands still, no sound), red (blue flies on), blue once more.
         string output = PlayerRun.Run("game_04", "wait 1" + blue.Tap() + blue.Tap() + red.Tap() + blue.Tap() + ";wait 0.5;dump");
-        Assert.Equal(3, Count(output, "sound: BF_041"));
+        Assert.Equal(3, PlayerRun.Count(output, "sound: BF_041"));
         Dictionary<string, Vector> end = Flies(output);
         Assert.Equal(8, end.Count);
         Assert.True(end["BLUE1"].To(blue) < 0.2f, "blue stands where it was selected again");

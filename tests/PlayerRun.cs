@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -35,9 +36,20 @@ public static class PlayerRun
             Assert.True(p.WaitForExit(120000), "the player did not end");
             Assert.True(p.ExitCode == 0, "exit " + p.ExitCode + ": " + err.Result);
             Assert.DoesNotContain("player error", output);
+            // A script exception or a LogError.
+            Assert.DoesNotMatch("(?m)^error:", output);
             return output;
         }
     }
+
+    /// <summary>Picks read mode 1 in the settings panel (mode 0 reads a page aloud and turns it after 2 s), then loads the page.</summary>
+    public static string ReadMode1(string scene)
+    {
+        return "click IWNguiMgr/PanelUI/SpriteMenu;click IWNguiMgr/PanelSetting/Text1/ReadMethods/Container1;"
+            + "click IWNguiMgr/PanelSetting/SpriteHead/SpriteHomeBack;load " + scene + ";";
+    }
+
+    public static int Count(string output, string text) { return Regex.Matches(output, Regex.Escape(text)).Count; }
 
     public static string NewFolder()
     {

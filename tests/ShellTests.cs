@@ -63,8 +63,7 @@ public class ShellTests
         string output = PlayerRun.Run("story_01", "wait 2.5;dump;wait 1.5");
         PlayerRun.InOrder(output, "sound: R_story_01_English", "sound: BF_003", "/Tree", "sound: R_story_02_English");
 
-        string quiet = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;click " + Setting + "Text1/ReadMethods/Container1;click "
-            + Setting + "SpriteHead/SpriteHomeBack;load story_01;wait 3");
+        string quiet = PlayerRun.Run("story_01", PlayerRun.ReadMode1("story_01") + "wait 3");
         Assert.DoesNotContain("R_story", quiet);
     }
 
@@ -87,13 +86,16 @@ public class ShellTests
     [Fact]
     public void EventListenerRemovedThroughANewVoidDelegate()
     {
-        int calls = 0;
-        CallbackEvent callback = e => calls += e.GetParameter<int>(0);
-        IWGameEventMgr.Instance.AddListener(9001, new IWGameEventMgr.VoidDelegate(callback));
-        IWGameEventMgr.Instance.Broadcast(9001, 2);
-        IWGameEventMgr.Instance.RemoveListener(9001, new IWGameEventMgr.VoidDelegate(callback));
-        IWGameEventMgr.Instance.Broadcast(9001, 5);
-        Assert.Equal(2, calls);
-        Assert.False(IWGameEventMgr.Instance.HasListener(9001));
+        lock (PlayerRun.Engine)
+        {
+            int calls = 0;
+            CallbackEvent callback = e => calls += e.GetParameter<int>(0);
+            IWGameEventMgr.Instance.AddListener(9001, new IWGameEventMgr.VoidDelegate(callback));
+            IWGameEventMgr.Instance.Broadcast(9001, 2);
+            IWGameEventMgr.Instance.RemoveListener(9001, new IWGameEventMgr.VoidDelegate(callback));
+            IWGameEventMgr.Instance.Broadcast(9001, 5);
+            Assert.Equal(2, calls);
+            Assert.False(IWGameEventMgr.Instance.HasListener(9001));
+        }
     }
 }

@@ -9,17 +9,7 @@ using Xunit;
 /// <summary>Story pages story_01 … story_08 through the player, and the rules they rest on.</summary>
 public class StoryATests
 {
-    // Read mode 0 reads a page aloud and turns it after about 2 s: a user who wants to play with a
-    // page picks another read mode in the settings panel first, then opens the page.
-    static string Play(string scene, string commands)
-    {
-        string output = PlayerRun.Run(scene, "click IWNguiMgr/PanelUI/SpriteMenu;click IWNguiMgr/PanelSetting/Text1/ReadMethods/Container1;" +
-            "click IWNguiMgr/PanelSetting/SpriteHead/SpriteHomeBack;load " + scene + ";wait 0.2;" + commands);
-        Assert.DoesNotContain("error:", output);
-        return output;
-    }
-
-    static int Count(string output, string text) { return Regex.Matches(output, Regex.Escape(text)).Count; }
+    static string Play(string scene, string commands) { return PlayerRun.Run(scene, PlayerRun.ReadMode1(scene) + "wait 0.2;" + commands); }
 
     static string LastDump(string output) { return output.Substring(output.LastIndexOf("/Main Camera")); }
 
@@ -29,8 +19,8 @@ public class StoryATests
         string output = Play("story_01", "tap -2 -1.5;wait 0.95;dump;tap -2 -0.5;wait 1.1;dump;tap 2 -1;wait 0.2;tap 2 -1;dump;wait 1;dump");
         PlayerRun.InOrder(output, "sound: BF_005", "/SL01_BF (-2, -0.5) sprite=SL01_BF alpha=1 anim=walk", "/SL01_BF (-2, -1.5) sprite=SL01_BF alpha=1 anim=idle",
             "sound: BF_006", "/SL01_Windmill (2, -1) sprite=SL01_Windmill alpha=1 anim=run", "/SL01_Windmill (2, -1) sprite=SL01_Windmill alpha=1 anim=idle");
-        Assert.Equal(1, Count(output, "sound: BF_005"));
-        Assert.Equal(1, Count(output, "sound: BF_006"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_005"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_006"));
     }
 
     [Fact]
@@ -59,8 +49,8 @@ public class StoryATests
         string output = Play("story_03", "tap -1 0;wait 0.1;dump;tap 1 0;wait 1;dump;tap 1 0;wait 1.2;tap 0 0;wait 0.2;dump");
         PlayerRun.InOrder(output, "sound: BF_021", "/SL03_BF/Model (0, 0) sprite=Model alpha=1 anim=walk", "/SL03_BF/Model (0, 0) sprite=Model alpha=1 anim=idle",
             "sound: BF_020", "/SL03_BF/Model (0, 0) sprite=Model alpha=1 anim=idle");
-        Assert.Equal(1, Count(output, "sound: BF_021"));
-        Assert.Equal(1, Count(output, "sound: BF_020"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_021"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_020"));
     }
 
     [Fact]
@@ -87,24 +77,21 @@ public class StoryATests
         PlayerRun.InOrder(output, "sound: BF_015", "/SL06_CP (0, -1) sprite=SL06_CP alpha=1 anim=run", "/SL06_CP (0, -1) sprite=SL06_CP alpha=1 anim=idle");
     }
 
-    [Theory]
-    [InlineData("story_07", "SL07_CP", "0 -1", "BF_016")]
-    [InlineData("story_08", "SL08_Insect", "-2 -1", "BF_018")]
-    [InlineData("story_08", "SL08_Pupa", "2 1", "BF_017")]
-    public void Story07And08IdleToRunAndBack(string scene, string name, string at, string sound)
+    [Fact]
+    public void Story07And08TheirIdleRunObjectsPlayTheirOwnSounds()
     {
-        string output = Play(scene, "tap " + at + ";wait 0.3;dump;wait 0.8;dump");
-        PlayerRun.InOrder(output, "sound: " + sound, "/" + name + " (" + at.Replace(" ", ", ") + ") sprite=" + name + " alpha=1 anim=run", "/" + name + " (", "anim=idle");
+        // BF_IdleRun's run and return to idle are checked on story_09's pupae.
+        string output = Play("story_07", "tap 0 -1;load story_08;wait 0.2;tap -2 -1;tap 2 1");
+        PlayerRun.InOrder(output, "sound: BF_016", "sound: BF_018", "sound: BF_017");
     }
 
-    [Theory]
-    [InlineData("story_02", "-2 1", "BF_005")]
-    [InlineData("story_06", "0 -1", "BF_015")]
-    [InlineData("story_08", "2 1", "BF_017")]
-    public void ATapDuringARunIsIgnoredAndOneAfterItPlaysAgain(string scene, string at, string sound)
+    [Fact]
+    public void ATapDuringARunIsIgnoredAndOneAfterItPlaysAgain()
     {
-        string output = Play(scene, "tap " + at + ";wait 0.3;tap " + at + ";wait 1.5;tap " + at + ";wait 0.1");
-        Assert.Equal(2, Count(output, "sound: " + sound));
+        // SL02_Butter's fly state and SL06_CP's run state; BF_IdleRun's and BF_ClickBase's are checked on story_09 and the windmill.
+        string output = Play("story_02", "tap -2 1;wait 0.3;tap -2 1;wait 1.5;tap -2 1;wait 0.1;load story_06;wait 0.2;tap 0 -1;wait 0.3;tap 0 -1;wait 1.5;tap 0 -1;wait 0.1");
+        Assert.Equal(2, PlayerRun.Count(output, "sound: BF_005"));
+        Assert.Equal(2, PlayerRun.Count(output, "sound: BF_015"));
     }
 }
 

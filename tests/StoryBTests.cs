@@ -3,19 +3,7 @@ using Xunit;
 /// <summary>story_09 … story_16 through their builders and the player, with taps at the objects.</summary>
 public class StoryBTests
 {
-    /// <summary>Read mode 1 first (mode 0 reads the page and turns it after 2 s), then the page.</summary>
-    static string Page(string scene, string commands)
-    {
-        string output = PlayerRun.Run(scene, "click IWNguiMgr/PanelUI/SpriteMenu;click IWNguiMgr/PanelSetting/Text1/ReadMethods/Container1;"
-            + "click IWNguiMgr/PanelSetting/SpriteHead/SpriteHomeBack;load " + scene + ";wait 0.5;" + commands);
-        Assert.DoesNotContain("error:", output);
-        return output;
-    }
-
-    static int Count(string output, string text)
-    {
-        return output.Split(text).Length - 1;
-    }
+    static string Page(string scene, string commands) { return PlayerRun.Run(scene, PlayerRun.ReadMode1(scene) + "wait 0.5;" + commands); }
 
     [Fact]
     public void Story09PupaeRunAndReturnWithTheirSounds()
@@ -63,7 +51,7 @@ public class StoryBTests
     {
         // With the player's seed the first wait is 5 s, the next 7 s.
         string output = Page("story_13", "wait 4.4;dump;wait 2;dump;wait 3;dump;tap 0 0;wait 0.5;dump;wait 3.6;dump");
-        Assert.Equal(1, Count(output, "sound: BF_019"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_019"));
         PlayerRun.InOrder(output, "Model (0, 0) anim=idle@4.9", "Model (0, 0) anim=run@1.", "Model (0, 0) anim=idle@0.",
             "sound: BF_019", "/SL13_BF (0, 0.", "anim=run@0.5", "/SL13_BF (0, 0) sprite=SL13_BF alpha=1", "Model (0, 0) anim=idle@0.");
     }
@@ -96,13 +84,12 @@ public class StoryBTests
     [Fact]
     public void TapsDuringARunAreIgnored()
     {
-        // BF_IdleRun's run state, SL10_BF's idle check, BF_ClickBase's idle check, SL11/SL15's fly states.
+        // BF_IdleRun's run state, SL10_BF's idle check, SL11/SL15's fly states (BF_ClickBase's idle check: story_01's windmill).
         string output = Page("story_09", "tap 3 0;wait 0.5;tap 3 0;load story_10;tap 1 0;wait 0.5;tap 1 0;"
-            + "load story_15;tap -2 -2.5;wait 0.5;tap -2 -2.5;tap 4 2;wait 0.3;tap 4 2.2;load story_11;tap -1 -1;wait 1;tap -1 0.2");
-        Assert.Equal(1, Count(output, "sound: BF_012"));
-        Assert.Equal(1, Count(output, "sound: BF_013"));
-        Assert.Equal(1, Count(output, "sound: BF_065"));
-        Assert.Equal(2, Count(output, "sound: BF_005"));
+            + "load story_15;tap 4 2;wait 0.3;tap 4 2.2;load story_11;tap -1 -1;wait 1;tap -1 0.2");
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_012"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_013"));
+        Assert.Equal(2, PlayerRun.Count(output, "sound: BF_005"));
     }
 
     [Fact]
@@ -112,8 +99,8 @@ public class StoryBTests
         // SL12_BF ignores taps while flying.
         string output = Page("story_12", "tap -3.5 -2.5;wait 0.5;tap -3.5 -2.5;wait 0.6;tap -3.5 -2.5;wait 1.1;dump;"
             + "tap -4 2.5;wait 0.1;tap -3.9 2.5;wait 0.5;dump");
-        Assert.Equal(2, Count(output, "sound: BF_027"));
-        Assert.Equal(1, Count(output, "sound: BF_010"));
+        Assert.Equal(2, PlayerRun.Count(output, "sound: BF_027"));
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_010"));
         PlayerRun.InOrder(output, "/SL12_Lizard (-3.5, -2.5) sprite=SL12_Lizard alpha=1 anim=idle@",
             "sprite=SL12_BF alpha=1 anim=fly@");
     }

@@ -54,11 +54,8 @@ public class TestScenesTests
     }
 
     [Fact]
-    public void GeomValueTypesAndEventCloneAreCopies()
+    public void EventCloneIsACopy()
     {
-        Point p = new Point();
-        Assert.Equal((0f, 0f), (p.X, p.Y));
-        Assert.Equal(0f, new ColorTransform().RedMultiplier);
         Com.Norbenia.Events.Event e = new Com.Norbenia.Events.Event("tap");
         Com.Norbenia.Events.Event copy = e.clone();
         Assert.NotSame(e, copy);

@@ -13,7 +13,7 @@ namespace ButterflyPlayer
         static void Build()
         {
             // Two butterflies of each colour, mixed over two rows; each has its sprite and its
-            // flying animator (with the "speed" float) on its first child.
+            // flying animator on its first child.
             System.Type[] kinds = { typeof(GL04ButterflyBlue), typeof(GL04ButterflyRed), typeof(GL04ButterflyPurple), typeof(GL04ButterflyYellow) };
             int[] order = { 0, 1, 2, 3, 1, 3, 0, 2 };
             for (int i = 0; i < order.Length; i++)
@@ -25,7 +25,7 @@ namespace ButterflyPlayer
                 fly.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
                 GameObject body = Make.Obj("body", fly);
                 Make.Sprite(body, 0.8f, 0.8f);
-                Make.Anim(body, "fly").SetFloat("speed", 0.5f);
+                Make.Anim(body, "fly");
             }
 
             GameObject flower = Make.Touchable("GL04Flower", null, 4.6f, -3, 1.2f, 1.2f);

@@ -28,7 +28,6 @@ namespace ButterflyPlayer
                 player.m_Nodes[i] = node.transform;
             }
             player.mIsNeedRotation = true;
-            worm.AddComponent<AudioSource>().playOnAwake = false;
             GL07PlayerAnim anim = worm.AddComponent<GL07PlayerAnim>();
             anim.m_SelfAnimator = Make.Anim(worm, "idle", "walk:1>idle", "eat:0.5>idle");
 

@@ -103,7 +103,6 @@ namespace ButterflyPlayer
             Make.Sprite(frame, 8, 5.5f);
             frame.SetActive(false);
             GL10GamePhoto gamePhoto = photo.AddComponent<GL10GamePhoto>();
-            gamePhoto.m_PhotoPrint = new Texture2D(1152, 768);
             gamePhoto.m_ShowPhoto = show;
             gamePhoto.m_ShowPhotoframe = frame;
             gamePhoto.m_ShowMaterial = new Material(Shader.Find("Custom/GL10Photo"));

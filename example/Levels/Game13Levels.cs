@@ -57,7 +57,6 @@ namespace ButterflyPlayer
             GameObject resource = Make.Obj("GL13_Resource");
             GameObject wave = Make.Obj("GL13_TouchWave", resource, 20, 0);
             Make.Sprite(wave, 1.5f, 1.5f);
-            Make.Anim(wave, "run:2");
             resource.AddComponent<GL13_Resource>().m_TouchWaveEffect = wave;
 
             GameObject bird = Make.Obj("GL13_Bird", null, 4, 3);

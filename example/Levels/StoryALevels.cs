@@ -64,7 +64,7 @@ namespace ButterflyPlayer
             Sprite(egg, 0.2f, 0.2f);
 
             GameObject bf = Touchable("SL05_BF", null, 0, 0, 2, 2);
-            Anim(bf, "idle", "run:2>idle");
+            Anim(bf, "idle", "run:2");
             SL05_BF s = bf.AddComponent<SL05_BF>();
             s.m_Tail = Obj("tail", bf, -0.8f, -0.3f).transform;
             s.mEgg = egg;

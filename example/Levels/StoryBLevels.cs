@@ -31,7 +31,7 @@ namespace ButterflyPlayer
         {
             foreach (var (name, x) in new[] { ("SL09_PupaA", -3f), ("SL09_PupaB", 0f), ("SL09_PupaC", 3f) })
             {
-                Animator a = Actor(name, null, x, 0, "idle", "run:1>idle");
+                Animator a = Actor(name, null, x, 0, "idle", "run:1");
                 a.gameObject.AddComponent<SL09_BF>().mSelfAnimator = a;
             }
         }
@@ -73,9 +73,9 @@ namespace ButterflyPlayer
             bf1.mSelfAnimator = trapped;
             bf1.m_ZhuwangAnimator = web;
 
-            Animator lizard = Actor("SL12_Lizard", null, -3.5f, -2.5f, "idle", "eat:1>idle");
+            Animator lizard = Actor("SL12_Lizard", null, -3.5f, -2.5f, "idle", "eat:1");
             lizard.gameObject.AddComponent<SL12_Lizard>().mSelfAnimator = lizard;
-            Animator spider = Actor("SL12_Spider", null, 3.5f, -2.5f, "idle", "eat:1>idle");
+            Animator spider = Actor("SL12_Spider", null, 3.5f, -2.5f, "idle", "eat:1");
             spider.gameObject.AddComponent<SL12_Spider>().mSelfAnimator = spider;
         }
 
