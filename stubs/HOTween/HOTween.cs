@@ -1,5 +1,4 @@
-// Stand-in for HOTween (Holoville.HOTween, not on this machine): tweens a named Vector3 property or field, stepped by the engine host's Tick.
-using System;
+// Stand-in for HOTween (Holoville.HOTween, not on this machine): tweens a named Vector3 property, stepped by the engine host's Tick.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -8,15 +7,12 @@ namespace Holoville.HOTween
 {
     public enum EaseType
     {
-        EaseOutQuad,
         EaseOutBack
     }
 
     public class TweenParms
     {
         internal readonly List<KeyValuePair<string, object>> props = new List<KeyValuePair<string, object>>();
-        // HOTween's default ease.
-        internal EaseType ease = EaseType.EaseOutQuad;
 
         public TweenParms Prop(string propName, object endValue)
         {
@@ -24,9 +20,9 @@ namespace Holoville.HOTween
             return this;
         }
 
+        // EaseOutBack, the one ease here, is what every tween does.
         public TweenParms Ease(EaseType easeType)
         {
-            ease = easeType;
             return this;
         }
     }
@@ -38,22 +34,16 @@ namespace Holoville.HOTween
         {
             foreach (KeyValuePair<string, object> p in parms.props)
             {
-                new Tween(target, duration, parms.ease, p.Key, (Vector3)p.Value);
+                new Tween(target, duration, p.Key, (Vector3)p.Value);
             }
         }
 
-        // Penner's easing of t in [0, 1].
-        internal static float Evaluate(EaseType ease, float t)
+        // Penner's EaseOutBack of t in [0, 1].
+        internal static float Evaluate(float t)
         {
-            switch (ease)
-            {
-                case EaseType.EaseOutBack:
-                    const float s = 1.70158f;
-                    t -= 1f;
-                    return t * t * ((s + 1f) * t + s) + 1f;
-                default:
-                    return -t * (t - 2f);
-            }
+            const float s = 1.70158f;
+            t -= 1f;
+            return t * t * ((s + 1f) * t + s) + 1f;
         }
     }
 
@@ -61,27 +51,19 @@ namespace Holoville.HOTween
     {
         readonly object target;
         readonly float duration;
-        readonly EaseType ease;
         readonly PropertyInfo property;
-        readonly FieldInfo field;
         readonly Vector3 from;
         readonly Vector3 to;
         readonly int startFrame;
         float elapsed;
 
-        public Tween(object target, float duration, EaseType ease, string name, Vector3 to)
+        public Tween(object target, float duration, string name, Vector3 to)
         {
             this.target = target;
             this.duration = duration;
-            this.ease = ease;
             this.to = to;
-            Type t = target.GetType();
-            property = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-            if (property == null)
-            {
-                field = t.GetField(name, BindingFlags.Public | BindingFlags.Instance);
-            }
-            from = (Vector3)(property != null ? property.GetValue(target) : field.GetValue(target));
+            property = target.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            from = (Vector3)property.GetValue(target);
             startFrame = Time.frameCount;
             EngineHost.Tick += Step;
         }
@@ -101,15 +83,8 @@ namespace Holoville.HOTween
             }
             elapsed += Time.deltaTime;
             bool done = elapsed >= duration;
-            Vector3 v = done ? to : from + (to - from) * HOTween.Evaluate(ease, elapsed / duration);
-            if (property != null)
-            {
-                property.SetValue(target, v);
-            }
-            else
-            {
-                field.SetValue(target, v);
-            }
+            Vector3 v = done ? to : from + (to - from) * HOTween.Evaluate(elapsed / duration);
+            property.SetValue(target, v);
             if (done)
             {
                 EngineHost.Tick -= Step;

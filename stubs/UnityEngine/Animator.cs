@@ -8,7 +8,6 @@ namespace UnityEngine
         internal string stateName;
 
         public float normalizedTime { get; internal set; }
-        public float length { get; internal set; }
 
         public bool IsName(string name)
         {
@@ -33,7 +32,6 @@ namespace UnityEngine
         }
 
         Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
-        Dictionary<string, float> floats = new Dictionary<string, float>();
 
         public float speed = 1f;
 
@@ -84,20 +82,14 @@ namespace UnityEngine
         }
 
         // No blending here: the state is entered as Play does.
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        public void CrossFade(string stateName, float transitionDuration, int layer)
         {
-            Play(stateName, layer, normalizedTime);
+            Play(stateName, layer);
         }
 
+        // No transition here reads a parameter.
         public void SetFloat(string name, float value)
         {
-            floats[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            float v;
-            return floats.TryGetValue(name, out v) ? v : 0f;
         }
 
         // The host's: the name of the layer's current state (null when it has none).
@@ -114,7 +106,7 @@ namespace UnityEngine
             {
                 return new AnimatorStateInfo();
             }
-            return new AnimatorStateInfo { stateName = l.current.name, normalizedTime = l.time, length = l.current.length };
+            return new AnimatorStateInfo { stateName = l.current.name, normalizedTime = l.time };
         }
 
         // normalizedTime grows by dt * speed / length and counts on over loops; at 1 a state with a next state moves on to it.
@@ -130,11 +122,11 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                l.time += dt * speed / Mathf.Max(l.current.length, 1e-4f);
+                l.time += dt * speed / l.current.length;
                 State next = l.current.next == null ? null : l.states.Find(x => x.name == l.current.next);
                 if (next != null && l.time >= 1f)
                 {
-                    l.time = next.length > 0f ? (l.time - 1f) * l.current.length / next.length : 0f;
+                    l.time = (l.time - 1f) * l.current.length / next.length;
                     l.current = next;
                 }
             }
@@ -157,7 +149,6 @@ namespace UnityEngine
                 }
             }
             layers = copy;
-            floats = new Dictionary<string, float>(floats);
         }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName { get; internal set; }
-        public static int loadedLevel { get; internal set; }
         public static string dataPath { get; private set; }
         public static string persistentDataPath { get; private set; }
 
@@ -21,7 +20,6 @@ namespace UnityEngine
             dataPath = data;
             persistentDataPath = persistent;
             loadedLevelName = "";
-            loadedLevel = 0;
             platform = RuntimePlatform.WindowsPlayer;
         }
 
@@ -50,13 +48,11 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get; internal set; }
     }
 
-    // Reads dataPath/Resources/PATH.wav as an AudioClip and PATH.xml/.txt/.json/.bytes as a TextAsset; the same object on each load.
+    // Reads dataPath/Resources/PATH.wav as an AudioClip and PATH.txt as a TextAsset; the same object on each load.
     public static class Resources
     {
-        static readonly string[] textExtensions = { ".xml", ".txt", ".json", ".bytes" };
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
         internal static void Reset()
@@ -67,11 +63,6 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             return Load(path, typeof(T)) as T;
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
         }
 
         static Object Load(string path, Type type)
@@ -87,16 +78,9 @@ namespace UnityEngine
             {
                 o = AudioClip.FromWav(file + ".wav");
             }
-            else if (type.IsAssignableFrom(typeof(TextAsset)))
+            else if (type.IsAssignableFrom(typeof(TextAsset)) && File.Exists(file + ".txt"))
             {
-                foreach (string ext in textExtensions)
-                {
-                    if (File.Exists(file + ext))
-                    {
-                        o = new TextAsset { text = File.ReadAllText(file + ext), bytes = File.ReadAllBytes(file + ext) };
-                        break;
-                    }
-                }
+                o = new TextAsset { text = File.ReadAllText(file + ".txt") };
             }
             if (o != null)
             {
@@ -113,8 +97,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> Floats { get; set; } = new Dictionary<string, float>();
-            public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
         static Store store;
@@ -138,44 +120,12 @@ namespace UnityEngine
             }
         }
 
-        static void Remove(string key)
-        {
-            Prefs.Ints.Remove(key);
-            Prefs.Floats.Remove(key);
-            Prefs.Strings.Remove(key);
-        }
+        public static void SetInt(string key, int value) { Prefs.Ints[key] = value; Save(); }
 
-        public static void SetInt(string key, int value) { Remove(key); Prefs.Ints[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { Remove(key); Prefs.Floats[key] = value; Save(); }
-        public static void SetString(string key, string value) { Remove(key); Prefs.Strings[key] = value; Save(); }
-
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key, int defaultValue)
         {
             int v;
             return Prefs.Ints.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float v;
-            return Prefs.Floats.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            string v;
-            return Prefs.Strings.TryGetValue(key, out v) ? v : defaultValue;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Prefs.Ints.ContainsKey(key) || Prefs.Floats.ContainsKey(key) || Prefs.Strings.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            Remove(key);
-            Save();
         }
 
         public static void Save()

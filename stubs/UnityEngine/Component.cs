@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Component and Behaviour (Unity engine is not on this machine): plain, nothing drawn.
-using System;
 
 namespace UnityEngine
 {
@@ -14,25 +13,11 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
 
         public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-        public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            go.SendMessage(methodName, value, options);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            go.SendMessage(methodName, options);
-        }
+        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 
         // Hooks of the stand-in's own components.
         internal virtual bool Enabled { get { return true; } }

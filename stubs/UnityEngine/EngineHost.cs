@@ -145,7 +145,6 @@ namespace UnityEngine
             RunStarts();
             CallAll("Update");
             RunCoroutines(false);
-            CallAll("LateUpdate");
             foreach (Component c in AllComponents())
             {
                 Animator a = c as Animator;
@@ -209,18 +208,10 @@ namespace UnityEngine
             Input.axes[name] = value;
         }
 
-        // Calls a method by name whatever its access: on each script of a GameObject, or on that object itself.
+        // Calls a method of that object by name whatever its access.
         public static void InvokeMessage(Object target, string method)
         {
-            GameObject go = target as GameObject;
-            if (go != null)
-            {
-                go.SendMessage(method);
-            }
-            else if (!Call(target, method, null, false))
-            {
-                Debug.LogError(target.GetType().Name + " has no method " + method);
-            }
+            Call(target, method, null, false);
         }
 
         // Sends a message with one argument to every script on an active object (OnApplicationPause, OnLevelWasLoaded).
@@ -270,12 +261,12 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Call(Object target, string name, object arg, bool hasArg)
+        internal static void Call(Object target, string name, object arg, bool hasArg)
         {
             MethodInfo m = FindMethod(target.GetType(), name, hasArg);
             if (m == null)
             {
-                return false;
+                return;
             }
             ParameterInfo[] ps = m.GetParameters();
             object[] args = null;
@@ -296,30 +287,24 @@ namespace UnityEngine
             {
                 Print("error: " + e.InnerException);
             }
-            return true;
         }
 
-        static bool Call(Component c, string name)
+        static void Call(Component c, string name)
         {
-            return Call(c, name, null, false);
+            Call(c, name, null, false);
         }
 
-        internal static void Send(GameObject go, string name, object value, SendMessageOptions options)
+        internal static void Send(GameObject go, string name, object value)
         {
-            bool received = false;
             if (go.activeInHierarchy)
             {
                 foreach (Component c in go.components.ToArray())
                 {
                     if (c is MonoBehaviour && c)
                     {
-                        received |= Call(c, name, value, value != null);
+                        Call(c, name, value, value != null);
                     }
                 }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + name + " has no receiver!");
             }
         }
 
@@ -513,7 +498,7 @@ namespace UnityEngine
                     }
                 }
             }
-            else if (comp != null && !(comp is Transform))
+            else if (!(comp is Transform))
             {
                 SetLive(comp, false);
                 StopCoroutines(mb => mb == comp);
@@ -523,10 +508,6 @@ namespace UnityEngine
                 }
                 comp.destroyed = true;
                 comp.go.components.Remove(comp);
-            }
-            else if (comp == null)
-            {
-                obj.destroyed = true;
             }
         }
 
@@ -561,7 +542,6 @@ namespace UnityEngine
                 }
                 int index = levelOrder.IndexOf(name);
                 Application.loadedLevelName = name;
-                Application.loadedLevel = index;
                 Build(levels[name]);
                 SendToAll("OnLevelWasLoaded", index);
                 busy = false;

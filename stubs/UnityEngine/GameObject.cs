@@ -11,11 +11,6 @@ namespace UnityEngine
         internal bool kept;
         readonly Transform m_transform;
 
-        public GameObject()
-            : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -118,18 +113,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c))
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -143,22 +126,16 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> found = new List<T>();
-            Collect(m_transform, found, includeInactive);
+            Collect(m_transform, found);
             return found.ToArray();
         }
 
-        static void Collect<T>(Transform t, List<T> found, bool includeInactive)
+        static void Collect<T>(Transform t, List<T> found)
         {
-            if (!includeInactive && !t.gameObject.activeInHierarchy)
+            if (!t.gameObject.activeInHierarchy)
             {
                 return;
             }
@@ -171,19 +148,15 @@ namespace UnityEngine
             }
             foreach (Transform child in t.children)
             {
-                Collect(child, found, includeInactive);
+                Collect(child, found);
             }
         }
 
-        // Calls the method of that name on every script of this object, whatever its access.
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            EngineHost.Send(this, methodName, value, options);
-        }
-
+        // Calls the method of that name on every script of this object, whatever its access; with DontRequireReceiver, the
+        // one option here, no script need have it.
         public void SendMessage(string methodName, SendMessageOptions options)
         {
-            EngineHost.Send(this, methodName, null, options);
+            EngineHost.Send(this, methodName, null);
         }
     }
 }

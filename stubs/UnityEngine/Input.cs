@@ -46,7 +46,6 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return heldKeys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return heldKeys.Contains(key) && !lastKeys.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return !heldKeys.Contains(key) && lastKeys.Contains(key); }
 
         // The value the host set, until it sets another.
         public static float GetAxis(string axisName)

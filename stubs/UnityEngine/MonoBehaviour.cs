@@ -33,25 +33,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.owner == this)
-            {
-                routine.done = true;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in EngineHost.coroutines)
-            {
-                if (co.owner == this)
-                {
-                    co.done = true;
-                }
-            }
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);

@@ -51,8 +51,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject ?? ((Component)target).gameObject;
-            go.kept = true;
+            ((GameObject)target).kept = true;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -63,10 +62,6 @@ namespace UnityEngine
                 if (!go.activeInHierarchy)
                 {
                     continue;
-                }
-                if (go is T)
-                {
-                    found.Add((T)(Object)go);
                 }
                 foreach (Component c in go.components)
                 {
@@ -81,19 +76,18 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            GameObject src = original as GameObject ?? ((Component)original).gameObject;
-            return Clone(original, src.transform.position, src.transform.rotation);
+            GameObject src = (GameObject)original;
+            return Clone(src, src.transform.position, src.transform.rotation);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Clone(original, position, rotation);
+            return Clone((GameObject)original, position, rotation);
         }
 
         // Copies the whole hierarchy; references into the original are pointed at the copy; Awake runs on the copies once all is copied.
-        static Object Clone(Object original, Vector3 position, Quaternion rotation)
+        static GameObject Clone(GameObject src, Vector3 position, Quaternion rotation)
         {
-            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(new SameObject());
             GameObject copy;
             EngineHost.BeginBuild();
@@ -116,7 +110,7 @@ namespace UnityEngine
             {
                 EngineHost.EndBuild();
             }
-            return map[original];
+            return copy;
         }
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
@@ -179,7 +173,7 @@ namespace UnityEngine
         static bool Serialized(FieldInfo f)
         {
             return !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
-                && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializableType(f.FieldType, true);
+                && f.IsPublic && SerializableType(f.FieldType, true);
         }
 
         static bool SerializableType(Type t, bool allowCollection)

@@ -18,10 +18,7 @@ namespace UnityEngine
         }
 
         // The world box around the collider (its corners or points transformed).
-        internal virtual void Bounds(out Vector2 min, out Vector2 max)
-        {
-            min = max = Vector2.zero;
-        }
+        internal abstract void Bounds(out Vector2 min, out Vector2 max);
 
         internal static void Enclose(Transform t, IEnumerable<Vector2> points, out Vector2 min, out Vector2 max)
         {
@@ -36,13 +33,12 @@ namespace UnityEngine
         }
 
         // The size of the object's sprite when there is one, else one unit.
-        internal static bool SpriteSize(Component c, out Vector2 size, out Vector2 center)
+        internal static void SpriteSize(Component c, out Vector2 size, out Vector2 center)
         {
             SpriteRenderer sr = c.GetComponent<SpriteRenderer>();
             bool has = sr != null && sr.sprite != null;
             size = has ? sr.sprite.size : Vector2.one;
             center = has ? sr.sprite.center : Vector2.zero;
-            return has;
         }
     }
 
@@ -130,16 +126,11 @@ namespace UnityEngine
                 {
                     paths.RemoveAt(paths.Count - 1);
                 }
-                while (paths.Count < value)
-                {
-                    paths.Add(new Vector2[0]);
-                }
             }
         }
 
         public Vector2[] points
         {
-            get { return paths.Count > 0 ? (Vector2[])paths[0].Clone() : new Vector2[0]; }
             set
             {
                 pathCount = 1;
@@ -180,7 +171,7 @@ namespace UnityEngine
         }
     }
 
-    // Mass 1.
+    // Mass 1, gravity scale 1.
     public sealed class Rigidbody2D : Component
     {
         Vector2 force = Vector2.zero;
@@ -201,18 +192,10 @@ namespace UnityEngine
                 kinematic = value;
             }
         }
-        public float gravityScale = 1f;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        public void AddForce(Vector2 force)
         {
-            if (mode == ForceMode2D.Impulse)
-            {
-                velocity += force;
-            }
-            else
-            {
-                this.force += force;
-            }
+            this.force += force;
         }
 
         // One fixed step: a dynamic body takes gravity and the forces added since; any body moves by its velocity.
@@ -220,7 +203,7 @@ namespace UnityEngine
         {
             if (!isKinematic)
             {
-                velocity += (Physics2D.gravity * gravityScale + force) * dt;
+                velocity += (Physics2D.gravity + force) * dt;
             }
             force = Vector2.zero;
             transform.position += (Vector3)(velocity * dt);
@@ -322,8 +305,8 @@ namespace UnityEngine
                     now.Add(key);
                     if (!touching.Contains(key))
                     {
-                        a.gameObject.SendMessage("OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver);
-                        b.gameObject.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
+                        EngineHost.Send(a.gameObject, "OnTriggerEnter2D", b);
+                        EngineHost.Send(b.gameObject, "OnTriggerEnter2D", a);
                     }
                 }
             }

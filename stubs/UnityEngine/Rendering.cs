@@ -9,7 +9,6 @@ namespace UnityEngine
         bool instanced;     // shared is this renderer's own copy, made by reading material
 
         public bool enabled = true;
-        public int sortingOrder;
 
         public Material sharedMaterial
         {
@@ -49,15 +48,14 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         Vector2 pivot;
         float pixelsPerUnit;
 
         // pivot is normalized (0.5, 0.5 the centre); the sprite is rect / pixelsPerUnit units big.
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+            return new Sprite { rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
         }
 
         internal Vector2 size { get { return new Vector2(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit); } }
@@ -161,7 +159,7 @@ namespace UnityEngine
         {
         }
 
-        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0)
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer)
         {
             RenderTexture t = new RenderTexture(width, height, depthBuffer);
             t.Create();
@@ -202,18 +200,12 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color = Color.white;
-
-        public static void DrawLine(Vector3 from, Vector3 to)
-        {
-        }
-
         public static void DrawWireSphere(Vector3 center, float radius)
         {
         }
     }
 
-    // Plays while its object is active (play on awake), until Stop.
+    // Plays while its object is active (play on awake).
     public sealed class ParticleSystem : Component
     {
         bool playing;
@@ -225,11 +217,6 @@ namespace UnityEngine
         public void Play()
         {
             playing = true;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
 
         internal override void Live(bool on)

@@ -83,45 +83,33 @@ namespace UnityEngine
             return b == 0f ? 0f : a / b;
         }
 
+        // Setting it keeps the world position, rotation and scale.
         public Transform parent
         {
             get { return parentField; }
-            set { SetParent(value); }
-        }
-
-        // Keeps the world position, rotation and scale unless told otherwise.
-        public void SetParent(Transform p, bool worldPositionStays = true)
-        {
-            if (p == parentField)
+            set
             {
-                return;
-            }
-            for (Transform a = p; a != null; a = a.parentField)
-            {
-                if (a == this)
+                if (value == parentField)
                 {
                     return;
                 }
-            }
-            Vector3 pos = position, scale = lossyScale;
-            Quaternion rot = rotation;
-            EngineHost.ChangeHierarchy(this, () =>
-            {
-                if (parentField != null)
+                Vector3 pos = position, scale = lossyScale;
+                Quaternion rot = rotation;
+                EngineHost.ChangeHierarchy(this, () =>
                 {
-                    parentField.children.Remove(this);
-                }
-                parentField = p;
-                if (p != null)
-                {
-                    p.children.Add(this);
-                }
-            });
-            if (worldPositionStays)
-            {
+                    if (parentField != null)
+                    {
+                        parentField.children.Remove(this);
+                    }
+                    parentField = value;
+                    if (value != null)
+                    {
+                        value.children.Add(this);
+                    }
+                });
                 position = pos;
                 rotation = rot;
-                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                Vector3 ps = value == null ? Vector3.one : value.lossyScale;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
         }
@@ -183,22 +171,15 @@ namespace UnityEngine
             }
         }
 
-        public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
+        // In the object's own axes.
+        public void Rotate(Vector3 eulerAngles)
         {
-            Quaternion q = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = localRotation * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
+            localRotation = localRotation * Quaternion.Euler(eulerAngles);
         }
 
         public IEnumerator GetEnumerator()
         {
-            return children.ToArray().GetEnumerator();
+            return children.GetEnumerator();
         }
     }
 }
