@@ -27,6 +27,15 @@ public class SPTouchChild : SCTouchBase2D
         return area;
     }
 
+    /// <summary>
+    /// A game that is not running ignores touches, as BF_Base does.
+    /// </summary>
+    public override void OnUpdate()
+    {
+        if (IWGameManager.Instance.IsGameRunning())
+            base.OnUpdate();
+    }
+
     public override bool OnTouchDown(Vector3 T)
     {
         Info info = new Info();

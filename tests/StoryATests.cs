@@ -54,6 +54,16 @@ public class StoryATests
     }
 
     [Fact]
+    public void Story03AreasIgnoreTapsWhileTheMenuIsOpenOrTheGamePausedAndTakeThemAfter()
+    {
+        string output = Play("story_03", "click IWNguiMgr/PanelUI/SpriteMenu;tap -1 0;wait 1;tap 1 0;wait 1;click IWNguiMgr/PanelSetting/SpriteHead/SpriteHomeBack;"
+            + "pause true;tap -1 0;wait 1;tap 1 0;wait 1;pause false;tap -1 0;wait 0.1");
+        int resumed = output.IndexOf("audio: resumed");
+        Assert.DoesNotContain("sound: BF_02", output.Substring(0, resumed));
+        Assert.Contains("sound: BF_021", output.Substring(resumed));
+    }
+
+    [Fact]
     public void Story04ButterflyRestsOnNoneBobsAndReturnsFlowerRuns()
     {
         string output = Play("story_04", "dump;tap -1 1;wait 0.7;dump;wait 1;dump;tap 2 -2;wait 0.1;dump");
