@@ -15,12 +15,12 @@ public class IWBackToHome
     List<IOnBackspace> m_Handlers = new List<IOnBackspace>();
 
     /// <summary>
-    /// Adds handler as the last one; a handler already in moves to the end.
+    /// Adds handler as the last one; a handler already in keeps its place.
     /// </summary>
     public void AddEvent(IOnBackspace handler)
     {
-        m_Handlers.Remove(handler);
-        m_Handlers.Add(handler);
+        if (!m_Handlers.Contains(handler))
+            m_Handlers.Add(handler);
     }
 
     public void RemoveEvent(IOnBackspace handler)
