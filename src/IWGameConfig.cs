@@ -22,11 +22,11 @@ public class IWGameConfig
     }
 
     /// <summary>
-    /// The first of the game manager's languages.
+    /// The game manager's language at the saved content choice (GameSelectConfig).
     /// </summary>
     public string GameCurrentLanguage
     {
-        get { return IWGameManager.Instance.GameLanguage()[0]; }
+        get { return IWGameManager.Instance.GameLanguage()[GameSelectConfig]; }
     }
 
     /// <summary>
