@@ -10,7 +10,7 @@ public class ShellTests
     {
         string output = PlayerRun.Run("story_01", "dump;click " + Bar + "SpriteRight;dump;click " + Bar + "SpriteLeft;click "
             + Bar + "SpriteHome;dump;load story_01;key Escape;dump");
-        string[] dumps = output.Split("/Main Camera");
+        string[] dumps = output.Split("/ButterflyManager ");
         Assert.DoesNotContain("/SpriteLeft", dumps[1]);
         Assert.Contains("/SpriteRight", dumps[1]);
         Assert.Contains("/SpriteLeft", dumps[2]);
@@ -47,6 +47,25 @@ public class ShellTests
         Assert.DoesNotContain("Read >=", second);
         Assert.DoesNotContain("Music_story", second);
         PlayerRun.InOrder(second, "Click Sound Button >= True", "sound: BF_005");
+    }
+
+    [Fact]
+    public void EscapeClosesTheSettingsOpenedBeforeThePageTurnedThenGoesHome()
+    {
+        string output = PlayerRun.Run("story_01", "click " + Bar + "SpriteMenu;wait 2.5;key Escape;dump;tap -2 1;key Escape;dump");
+        PlayerRun.InOrder(output, "sound: BF_003", "/Tree", "sound: BF_005", "sound: BF_004", "/EnterButton");
+        Assert.DoesNotContain("/IWNguiMgr/PanelSetting", output);
+        Assert.Equal(1, PlayerRun.Count(output, "sound: BF_004"));
+    }
+
+    [Fact]
+    public void ContentChoiceIsTheLanguageOfTheEndSpriteAndTheNarration()
+    {
+        string prefs = PlayerRun.NewFolder();
+        string choice = "click " + Bar + "SpriteMenu;click " + Setting + "Text1/Content/Container{0};click " + Setting + "SpriteHead/SpriteHomeBack;load story_16;dump";
+        Assert.Contains("/IWLevelEnd (0, 1) sprite=end_Chinese", PlayerRun.Run("story_01", string.Format(choice, 1), prefs));
+        string next = PlayerRun.Run("story_16", "dump;load story_05;wait 1.5;" + string.Format(choice, 0), prefs);
+        PlayerRun.InOrder(next, "sprite=end_Chinese", "sound: R_story_05_Chinese", "sprite=end_English");
     }
 
     [Fact]
