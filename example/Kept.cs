@@ -1,5 +1,6 @@
 // The objects that every level keeps, as the game's first scene holds them: the game manager, the
-// sound objects, the NGUI root with the page bar and the settings panel, and the main camera.
+// sound objects, the NGUI root with the page bar and the settings panel; and the main camera that
+// each level's scene holds.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,16 +10,20 @@ namespace ButterflyPlayer
     {
         public static readonly string[] GameLevels = { "home", "game_02", "game_04", "game_07", "game_09", "game_10", "game_13", "game_14" };
 
-        public static void Create()
+        /// <summary>The main camera that every level's scene holds, not kept.</summary>
+        public static void MainCamera()
         {
-            GameObject camera = Keep(new GameObject("Main Camera"));
+            GameObject camera = new GameObject("Main Camera");
             camera.tag = "MainCamera";
             camera.transform.position = new Vector3(0, 0, -10);
             Camera cam = camera.AddComponent<Camera>();
             cam.orthographic = true;
             cam.orthographicSize = 3.84f;
             camera.AddComponent<IWCamera>();
+        }
 
+        public static void Create()
+        {
             GameObject manager = Keep(new GameObject("ButterflyManager"));
             manager.AddComponent<ButterflyManager>();
             manager.AddComponent<QuitGame>();

@@ -39,6 +39,7 @@ namespace ButterflyPlayer
             if (android)
                 Application.platform = RuntimePlatform.Android;
             RegisterLevels();
+            EngineHost.EveryLevel = Kept.MainCamera;
             EngineHost.Build(Kept.Create);
             EngineHost.Frame();
             Load(scene);
@@ -132,13 +133,20 @@ namespace ButterflyPlayer
                     EngineHost.SetButton(1, true);
                     EngineHost.Frame();
                     EngineHost.SetButton(1, false);
+                    EngineHost.Frame();
                     break;
                 case "key":
                 case "hold":
+                case "keydown":
+                case "keyup":
                     KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
-                    EngineHost.SetKey(key, true);
-                    Frames(a[0] == "hold" ? F(a[2]) : Frame);
-                    EngineHost.SetKey(key, false);
+                    EngineHost.SetKey(key, a[0] != "keyup");
+                    if (a[0] == "key" || a[0] == "hold")
+                    {
+                        Frames(a[0] == "hold" ? F(a[2]) : Frame);
+                        EngineHost.SetKey(key, false);
+                    }
+                    EngineHost.Frame();
                     break;
                 case "scroll":
                     EngineHost.SetAxis("Mouse ScrollWheel", F(a[1]));

@@ -84,9 +84,18 @@ public class Game14Tests
     public void EditorPrefabCyclingWrapsPastIndexZero()
     {
         string src = DataPath(null, out _);
-        string output = PlayerRun.Run("game_14_editor", "wait 0.2;move 0 0;key E;dump;key R;dump", null, "--datapath", src);
-        PlayerRun.InOrder(output, "/Level/Tree (0, 0)", "/Level/Flower (0, 0)");
+        string output = PlayerRun.Run("game_14_editor", "wait 0.2;move 0 0;key E;dump;key R;dump;key R;dump", null, "--datapath", src);
+        PlayerRun.InOrder(output, "/Level/Tree (0, 0)", "/Level/Flower (0, 0)", "/Level/Stump01 (0, 0)");
         Assert.DoesNotContain("/Level/Empty", output);
+    }
+
+    [Fact]
+    public void EditorPansWithSpaceHeldAndTheGameOpensWithItsOwnCamera()
+    {
+        string src = DataPath(null, out _);
+        string output = PlayerRun.Run("game_14_editor", "wait 0.2;move 0 0;gui;keydown Space;move 1 0;move 2 0;keyup Space;gui;key W;key P;dump", null, "--datapath", src);
+        PlayerRun.InOrder(output, "gui: 当前 11.52", "gui: 当前 12.52");
+        Assert.StartsWith("/Main Camera (0, 0) z=-10", output.Substring(output.LastIndexOf("/Main Camera")));
     }
 
     [Fact]

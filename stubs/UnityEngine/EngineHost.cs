@@ -14,6 +14,8 @@ namespace UnityEngine
         public static bool QuitRequested;
         public static List<string> GuiLines = new List<string>();
         public static event Action Tick;
+        // What every level's scene holds besides its own builder's objects, built first on each load.
+        public static Action EveryLevel;
 
         internal const float FrameTime = 1f / 60f;
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -55,6 +57,7 @@ namespace UnityEngine
             destroys.Clear();
             levels.Clear();
             levelOrder.Clear();
+            EveryLevel = null;
             building = 0;
             busy = false;
             pendingLevel = null;
@@ -542,7 +545,14 @@ namespace UnityEngine
                 }
                 int index = levelOrder.IndexOf(name);
                 Application.loadedLevelName = name;
-                Build(levels[name]);
+                Build(() =>
+                {
+                    if (EveryLevel != null)
+                    {
+                        EveryLevel();
+                    }
+                    levels[name]();
+                });
                 SendToAll("OnLevelWasLoaded", index);
                 busy = false;
             }
