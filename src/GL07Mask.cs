@@ -132,18 +132,26 @@ public class GL07Mask : GL07Base<GL07Mask>
 	private RenderTexture InitRenderTexture()
 	{
 		// Created lazily. OnDisable releases it and sets it to null, so the next use builds a
-		// fresh 512x512 texture.
+		// fresh 512x512 texture, cleared and bound to the material once InitDataFrom has set it.
 		if (!m_renderMask)
 		{
 			bigwidth = 512;
 			m_renderMask = getRenderTexture( bigwidth, bigwidth);
+			if (mMat)
+			{
+				ClearRenderTexture(m_renderMask);
+				mMat.SetTexture("_Other", m_renderMask);
+			}
 		}
 		return m_renderMask;
 	}
 	private void DisRenderTexture()
 	{
 		if (m_renderMask)
+		{
 			m_renderMask.Release();
+			Destroy(m_renderMask);
+		}
 		m_renderMask = null;
 	}
 	protected override void OnEnable()
@@ -172,6 +180,7 @@ public class GL07Mask : GL07Base<GL07Mask>
 
 		// Fills the mask with opaque green, the uneaten state the mask shader starts from.
 		Graphics.Blit(tex, t);
+		Destroy(tex);
 		RenderTexture.active = render;
 	}
 	private Texture2D getAlpha2D()

@@ -501,6 +501,10 @@ namespace UnityEngine
                     }
                 }
             }
+            else if (comp == null)
+            {
+                obj.destroyed = true;
+            }
             else if (!(comp is Transform))
             {
                 SetLive(comp, false);
