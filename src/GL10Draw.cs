@@ -54,10 +54,12 @@ public class GL10Draw : GL10Base
         }
         var temp = RenderTexture.active;
         // Uses the object's source texture if set. Otherwise a new 1×1 texture of the given colour
-        // is made on each call.
+        // is made on each call, and destroyed once blitted.
         var tex = getAlpha2D(color);
 
         Graphics.Blit(tex, t);
+        if (m_DrawGameObject == null || tex != m_DrawGameObject.m_SourceTex)
+            Destroy(tex);
 
         RenderTexture.active = temp;
     }
