@@ -155,8 +155,8 @@ public class GL04Butterfly : GL04Base
                 }
                 else
                 {
-                    destion.x += UnityEngine.Random.Range(-2, 2);
-                    destion.y += UnityEngine.Random.Range(-2, 2);
+                    destion.x += UnityEngine.Random.Range(-2, 3);
+                    destion.y += UnityEngine.Random.Range(-2, 3);
                     destion = Target.KeepSafeRect(destion);
                 }
                 // Speed is 0.2..2; dividing by maxSpeed gives the animator a 0.1..1 value, e.g.
@@ -534,9 +534,8 @@ public class GL04Photos : GL04Base
         }
         void Init()
         {
-            // The integer Range excludes the upper bound, so the last sprite left in mStack is
-            // never picked; mStack needs at least two entries per photo still to place.
-            int index = UnityEngine.Random.Range(0, mStack.Count - 1);
+            // The integer Range excludes the upper bound, so any sprite left in mStack can be picked.
+            int index = UnityEngine.Random.Range(0, mStack.Count);
             Target.m_Photos[Point].sprite = mStack[index];
             mStack.RemoveAt(index);
             Transform tr = Target.m_Photos[Point].transform;
