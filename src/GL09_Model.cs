@@ -270,6 +270,10 @@ public class GL09_Model : GL09_Base
             if (time > 1f)
             {
                 Target.MainFSM.ChangeState(null);
+                // A whole set dealt at random is broken here, as the swap RandomShowBody starts is
+                // replaced by this state.
+                if (Target.CheckOutCompleteOne() >= 0)
+                    Target.OnClickBodyFrom(Body.DownLeft);
             }
         }
     }
