@@ -44,45 +44,45 @@ public class DemoTestFinite :MonoBehaviour
 	public  void main001 ()
 	{
 		//State状态机
-		FiniteStateMachine<Monster> m_charactorFSM = new FiniteStateMachine<Monster>(createStatesProcesser(), createOnStateChangeProcesser());
+		FiniteStateMachine<Monster> monsterFSM = new FiniteStateMachine<Monster>(createStatesProcesser(), createOnStateChangeProcesser());
 		
 		////////////创建状态机的状态
 		//增加状态STATE_WAIT
-		FiniteState<Monster> stateWait = m_charactorFSM.addState(STATE_WAIT);
+		FiniteState<Monster> stateWait = monsterFSM.addState(STATE_WAIT);
 		//设置状态STATE_WAIT对象，处理器
 		stateWait.setStateExecutor(new STATE_WAIT_EXEC());
 		
 		
 		
 		//增加状态STATE_BATTLE
-		FiniteState<Monster> stateBattle = m_charactorFSM.addState(STATE_BATTLE);
+		FiniteState<Monster> stateBattle = monsterFSM.addState(STATE_BATTLE);
 		stateBattle.setStateExecutor(new STATE_BATTLE_EXEC());
 		
 		//上述增加了两种状态
 		//追击状态
-		FiniteState<Monster> stateCharge = m_charactorFSM.addState(STATE_CHARSE);
+		FiniteState<Monster> stateCharge = monsterFSM.addState(STATE_CHARSE);
 		stateCharge.setStateExecutor(new STATE_CHARSE_EXEC());
 		
 		
 		////增加默认状态
-		m_charactorFSM.setDefaultState(stateWait)//设置默认状态
+		monsterFSM.setDefaultState(stateWait)//设置默认状态
 		;
 		
 		//////状态机属性
 		////wait到战斗
-		FiniteStateTransaction<Monster> t1Transaction = m_charactorFSM.addTranscation(stateWait, stateBattle);
+		FiniteStateTransaction<Monster> t1Transaction = monsterFSM.addTranscation(stateWait, stateBattle);
 		t1Transaction.addCondition(new BoolCondition(KEY_TARGET_EXIST,true));
 		//追击到战斗
-		FiniteStateTransaction<Monster> t2Transaction = m_charactorFSM.addTranscation(stateCharge, stateBattle);
-		t2Transaction.addCondition(new IntCondition(KET_DISTANCE,1,ATTACK_RANGE));
+		FiniteStateTransaction<Monster> t2Transaction = monsterFSM.addTranscation(stateCharge, stateBattle);
+		t2Transaction.addCondition(new IntCondition(KET_DISTANCE,(int)CSLE.logictoken.less_equal,ATTACK_RANGE));
 		//追击到待机
-		FiniteStateTransaction<Monster> t3Transaction = m_charactorFSM.addTranscation(stateCharge, stateWait);
+		FiniteStateTransaction<Monster> t3Transaction = monsterFSM.addTranscation(stateCharge, stateWait);
 		t3Transaction.addCondition(new BoolCondition(KEY_TARGET_DEAD,true));
 		
-		FiniteStateTransaction<Monster> t4Transaction = m_charactorFSM.addTranscation(stateBattle, stateCharge);
-		t4Transaction.addCondition(new IntCondition(KET_DISTANCE,2,ATTACK_RANGE));
+		FiniteStateTransaction<Monster> t4Transaction = monsterFSM.addTranscation(stateBattle, stateCharge);
+		t4Transaction.addCondition(new IntCondition(KET_DISTANCE,(int)CSLE.logictoken.more,ATTACK_RANGE));
 		
-		FiniteStateTransaction<Monster> t5Transaction = m_charactorFSM.addTranscation(stateBattle, stateWait);
+		FiniteStateTransaction<Monster> t5Transaction = monsterFSM.addTranscation(stateBattle, stateWait);
 		t5Transaction.addCondition(new BoolCondition(KEY_TARGET_DEAD,true));
 		
 		
@@ -92,7 +92,7 @@ public class DemoTestFinite :MonoBehaviour
 		for(int i = 0;i < 10;i++)
 		{
 			// Ticks with now and duration both 0, so nothing here depends on elapsed time.
-			m_charactorFSM.tick(monster, 0, 0);
+			monsterFSM.tick(monster, 0, 0);
 		}
 		
 	}

@@ -31,9 +31,9 @@ public class G2Effect : MonoBehaviour {
         ok();
     }
     void Init() {
-        var m = Camera.main;
-        var h = m.orthographicSize;
-        var w = h * m.aspect;
+        var cam = Camera.main;
+        var h = cam.orthographicSize;
+        var w = h * cam.aspect;
         // With orthographicSize 5 and aspect 16/9, w is about 8.89, so the corner is (-8.89, 5,
         // -5).
         m_topleft = new Vector3(-w, h, -5);

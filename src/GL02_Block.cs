@@ -63,7 +63,7 @@ public class GL02_Block : GL02_Base
         OriginalDepth = z;
     }
 
-    private void Sqrt()
+    private void SortOwnerDepths()
     {
         // m_Owner is only set in ReadyBeginPlay, hence the check.
         if (m_Owner)
@@ -86,7 +86,7 @@ public class GL02_Block : GL02_Base
     // 随机缩放进入的状态
     protected class BeginEffect2 : CCBaseState
     {
-        private Vector3 p, q;
+        private Vector3 destAngles, destPosition;
         private float time;
         /// <summary>
         /// Four strips along the left, right, top and bottom edges that the pieces fly in from.
@@ -105,8 +105,8 @@ public class GL02_Block : GL02_Base
 
             // The scattered pose set by OnInitPosition becomes the target, and the piece jumps to
             // an edge to start from.
-            q = (Vector3)Target.Self.position;
-            p = Target.Self.localEulerAngles;
+            destPosition = Target.Self.position;
+            destAngles = Target.Self.localEulerAngles;
             time = 0;
             Target.Self.position = getRandomPosotion();
             // The integer Range gives whole degrees from 0 to 359.
@@ -116,14 +116,14 @@ public class GL02_Block : GL02_Base
         {
 
             time += Time.deltaTime;
-            Target.LerpPosition2D(q, Time.deltaTime * 10);
-            Target.Self.localEulerAngles = Vector3.Lerp(Target.Self.localEulerAngles, p, Time.deltaTime * 10);
+            Target.LerpPosition2D(destPosition, Time.deltaTime * 10);
+            Target.Self.localEulerAngles = Vector3.Lerp(Target.Self.localEulerAngles, destAngles, Time.deltaTime * 10);
             // The 0.2 s cap ends the flight even if the piece hasn't arrived, and it then snaps
             // exactly.
-            if (Target.Distance2D(q) < 0.05f || time >= 0.2f)
+            if (Target.Distance2D(destPosition) < 0.05f || time >= 0.2f)
             {
-                target.transform.position = q;
-                target.transform.localEulerAngles = p;
+                target.transform.position = destPosition;
+                target.transform.localEulerAngles = destAngles;
                 // A bare CCBaseState parks the piece with no behaviour.
                 Target.ChangToState(new CCBaseState());
             }
@@ -167,7 +167,7 @@ public class GL02_Block : GL02_Base
         {
             // Depths are re-sorted before the drop z is set, so OriginalDepth is refreshed for the
             // next frames.
-            Target.Sqrt();
+            Target.SortOwnerDepths();
             t.z = -0.5f;
             destination = t;
         }
@@ -175,7 +175,7 @@ public class GL02_Block : GL02_Base
         public override void Enter(SCTouchObject target)
         {
             base.Enter(target);
-            destination = (Vector3)target.transform.position;
+            destination = target.transform.position;
             cantouch = false;
             m_isNeverTouch = true;
         }

@@ -29,15 +29,15 @@ public class GL02_BlockManager : GL02_Base
 
     protected override void Start()
     {
-        var trans = transform.Find("model");
+        var model = transform.Find("model");
         // 获取孩子信息
-        foreach (Transform t in trans)
+        foreach (Transform t in model)
         {
             var go = t.gameObject;
-            var cs = go.AddComponent<GL02_Block>();
-            var bl = go.AddComponent<BoxCollider2D>();
-            bl.isTrigger = true;
-            m_ListChild.Add(cs);
+            var block = go.AddComponent<GL02_Block>();
+            var boxCollider = go.AddComponent<BoxCollider2D>();
+            boxCollider.isTrigger = true;
+            m_ListChild.Add(block);
         }
         transform.position = Vector3.zero;
         StartCoroutine(ContinueToSend());
@@ -122,9 +122,9 @@ public class GL02_BlockManager : GL02_Base
         float w = IWCamera.Instance.HalfWidth - 0.1f;
         float h = IWCamera.Instance.HalfHeight - 0.1f;
         // The integer Range excludes its maximum, so this picks 0 to 3.
-        var ind = UnityEngine.Random.Range(0, 4);
+        var edge = UnityEngine.Random.Range(0, 4);
         Vector3 pos;
-        switch (ind)
+        switch (edge)
         {
             case 0:
                 // Integer arguments, so y is one of -2, -1, 0, 1.

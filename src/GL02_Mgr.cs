@@ -76,8 +76,8 @@ public class GL02_Mgr : GL02_Base<GL02_Mgr>
                 currentBlockManager.OnExitSelf();
             }
             // The child of "Game02" must carry exactly the name in m_Pintu.
-            var stone = mGame02Root.transform.FindChild(m_Pintu[game_Point]);
-            currentBlockManager = stone.gameObject.AddComponent<GL02_BlockManager>();
+            var puzzle = mGame02Root.transform.FindChild(m_Pintu[game_Point]);
+            currentBlockManager = puzzle.gameObject.AddComponent<GL02_BlockManager>();
             currentBlockManager.OnEnterSelf(this);
         }
 
