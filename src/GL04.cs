@@ -128,22 +128,22 @@ public class GL04Butterfly : GL04Base
     /// </summary>
     protected class RunState : SCTouchObject.BaseState<GL04Butterfly>
     {
-        Vector3 destion;
+        Vector3 destination;
         float sectionTime;
         float speed = 1;
         float maxSpeed = 2;
         public override void Enter(SCTouchObject target)
         {
-            destion = Target.Self.position;
+            destination = Target.Self.position;
             sectionTime = 0;
         }
         public override void Execute(SCTouchObject target)
         {
-            // MoveTowards lands exactly on destion, which is what makes the equality check below
+            // MoveTowards lands exactly on destination, which is what makes the equality check below
             // able to succeed.
-            Target.Self.position = Vector3.MoveTowards(Target.Self.position, destion, Time.deltaTime * speed);
+            Target.Self.position = Vector3.MoveTowards(Target.Self.position, destination, Time.deltaTime * speed);
             Vector3 pos = Target.Self.position;
-            if (pos == destion)
+            if (pos == destination)
             {
                 //随机一个位置到达
                 if (Time.time - sectionTime > 5)
@@ -151,13 +151,13 @@ public class GL04Butterfly : GL04Base
                     sectionTime = Time.time;
                     // The integer Random.Range excludes the upper bound, so x is -3..2 and y is
                     // -2..1; this jump skips KeepSafeRect.
-                    destion = new Vector3(UnityEngine.Random.Range(-3, 3), UnityEngine.Random.Range(-2, 2), destion.z);
+                    destination = new Vector3(UnityEngine.Random.Range(-3, 3), UnityEngine.Random.Range(-2, 2), destination.z);
                 }
                 else
                 {
-                    destion.x += UnityEngine.Random.Range(-2, 3);
-                    destion.y += UnityEngine.Random.Range(-2, 3);
-                    destion = Target.KeepSafeRect(destion);
+                    destination.x += UnityEngine.Random.Range(-2, 3);
+                    destination.y += UnityEngine.Random.Range(-2, 3);
+                    destination = Target.KeepSafeRect(destination);
                 }
                 // Speed is 0.2..2; dividing by maxSpeed gives the animator a 0.1..1 value, e.g.
                 // speed 1 gives 0.5.
@@ -165,7 +165,7 @@ public class GL04Butterfly : GL04Base
                 //动画速度变化
                 Target.SetAnimationSpeed(speed / maxSpeed);
                 //方向改变
-                if (destion.x < pos.x)
+                if (destination.x < pos.x)
                 {
                     // A negative x scale mirrors the sprite so it faces left when the next target
                     // is to the left.
@@ -586,9 +586,9 @@ public class GL04Resource : GL04Base<GL04Resource>
     {
         p.z = -5;
         Verification(m_ButterflyDiedEffect);
-        GameObject Obj = GameObject.Instantiate(m_ButterflyDiedEffect, p, Quaternion.identity) as GameObject;
-        GameObject.Destroy(Obj, 2f);
-        return Obj;
+        GameObject effect = GameObject.Instantiate(m_ButterflyDiedEffect, p, Quaternion.identity) as GameObject;
+        GameObject.Destroy(effect, 2f);
+        return effect;
     }
 
     public GameObject Photos()
@@ -601,15 +601,15 @@ public class GL04Resource : GL04Base<GL04Resource>
     /// In debug builds, a missing inspector reference logs and pauses the editor; release builds
     /// skip the check.
     /// </summary>
-    void Verification(UnityEngine.Object Obj)
+    void Verification(UnityEngine.Object reference)
     {
         if (Debug.isDebugBuild)
         {
-            if (!Obj)
+            if (!reference)
             {
                 // Destroyed objects compare as null via Unity's operator but are not actual null
                 // references, so their type name can still be shown.
-                string typeName = ReferenceEquals(Obj, null) ? "Object" : Obj.GetType().Name;
+                string typeName = ReferenceEquals(reference, null) ? "Object" : reference.GetType().Name;
                 Debug.Log(typeName + " is null", this);
                 Debug.Break();
             }
@@ -619,15 +619,15 @@ public class GL04Resource : GL04Base<GL04Resource>
 public class GL04Test : MonoBehaviour
 {
     public Material mMat;
-    SpriteRenderer[] SPS;
+    SpriteRenderer[] renderers;
 	// Use this for initialization
 	void Start ()
     {
-        SPS = this.GetComponentsInChildren<SpriteRenderer>();
+        renderers = this.GetComponentsInChildren<SpriteRenderer>();
         if(mMat)
         {
             // Applies the material only when one is assigned in the inspector.
-            foreach (SpriteRenderer sp in SPS)
+            foreach (SpriteRenderer sp in renderers)
             {
                 sp.material = mMat;
             }

@@ -93,7 +93,7 @@ public class GL07Manager : GL07Base<GL07Manager>
     public AnimationCurve m_BeginAnimCurver;
     public AnimationCurve m_CenterAnimCurver;
     public AnimationCurve m_ButterAnimCurver;
-    private float m_InputTntervalTime = 0f;
+    private float m_InputIntervalTime = 0f;
     private bool m_isHadBecomeBiger = false;
     private bool m_isNowBecomeBiger = false;
     override protected void Start()
@@ -117,19 +117,19 @@ public class GL07Manager : GL07Base<GL07Manager>
     }
     private IEnumerator LogicInit()
     {
-        Transform T = m_ChongziScript.getHeadTransform().root;
-        Vector3 p = T.position;
+        Transform root = m_ChongziScript.getHeadTransform().root;
+        Vector3 p = root.position;
         // The caterpillar starts from the origin. It grows from zero over about 20 steps, 0.05
         // each, spaced 0.02 s apart.
         p.x = p.y = 0f;
-        T.position = p;
-        Vector3 scale = T.localScale;
-        T.localScale = Vector3.zero;
+        root.position = p;
+        Vector3 scale = root.localScale;
+        root.localScale = Vector3.zero;
         float time = 0;
         while (true)
         {
             time += 0.05f;
-            T.localScale = scale * m_BeginAnimCurver.Evaluate(Mathf.Clamp01(time));
+            root.localScale = scale * m_BeginAnimCurver.Evaluate(Mathf.Clamp01(time));
             if (time > 1)
             {
                 break;
@@ -166,8 +166,7 @@ public class GL07Manager : GL07Base<GL07Manager>
         Vector3 pos = T.GetParameter<Vector3>(0);
         if(m_ChongziScript)
         {
-            bool v = m_ChongziScript.JudgeStepOnPosition(pos);
-            if(v)
+            if(m_ChongziScript.JudgeStepOnPosition(pos))
             {
                 //吞下
                 Vector3 headPos = m_ChongziScript.getHeadPosition();
@@ -179,10 +178,10 @@ public class GL07Manager : GL07Base<GL07Manager>
         }
         // Time accrues only on input events, so the fill rate is checked about every 0.5 s of
         // dragging, not of wall time.
-        m_InputTntervalTime += Time.deltaTime;
-        if(m_InputTntervalTime>0.5f)
+        m_InputIntervalTime += Time.deltaTime;
+        if(m_InputIntervalTime>0.5f)
         {
-            m_InputTntervalTime = 0;
+            m_InputIntervalTime = 0;
             float ratio = GL07Mask.Single.getStatisticsFillingRate();
             if (Debug.isDebugBuild)
             {
@@ -212,18 +211,18 @@ public class GL07Manager : GL07Base<GL07Manager>
             return;
         }
         m_ChongAnimScript.OnReleaseAnim();
-        GameObject Obj = GL07ResourceSelect.Single.getHiccupEffect();
-        Obj.transform.position = m_ChongziScript.getHiccupPosition();
-        Obj.transform.right = m_ChongziScript.getHeadTransform().right;
-        GameObject.Destroy(Obj, 2f);
+        GameObject hiccup = GL07ResourceSelect.Single.getHiccupEffect();
+        hiccup.transform.position = m_ChongziScript.getHiccupPosition();
+        hiccup.transform.right = m_ChongziScript.getHeadTransform().right;
+        GameObject.Destroy(hiccup, 2f);
     }
 
     //变大
     private IEnumerator WormBecomeBiger()
     {
         m_isNowBecomeBiger = true;
-        Transform T = m_ChongziScript.getTransform();
-        Vector3 srcScale = T.localScale;
+        Transform body = m_ChongziScript.getTransform();
+        Vector3 srcScale = body.localScale;
         // Grows towards unit scale: from 0.6 the curve adds up to 0.4.
         Vector3 addScale = Vector3.one - srcScale;
         m_ChongziScript.ScaleWorm(srcScale.x);
@@ -231,7 +230,7 @@ public class GL07Manager : GL07Base<GL07Manager>
         while (true)
         {
             time += 0.04f;
-            T.localScale = srcScale + addScale * m_CenterAnimCurver.Evaluate(Mathf.Clamp01(time));
+            body.localScale = srcScale + addScale * m_CenterAnimCurver.Evaluate(Mathf.Clamp01(time));
             if (time > 1)
             {
                 break;
@@ -278,12 +277,12 @@ public class GL07Manager : GL07Base<GL07Manager>
     protected override void OnEventBecomePupaBefore(IWGameEvent T)
     {
         m_ChongAnimScript.HideSelf();
-        GameObject Obj = GL07ResourceSelect.Single.getPupaEffect();
+        GameObject pupaEffect = GL07ResourceSelect.Single.getPupaEffect();
         GameObject pupa = GL07ResourceSelect.Single.getPupa();
         pupa.SetActive(true);
-        Obj.SetActive(true);
+        pupaEffect.SetActive(true);
         // The pupa receives the effect object; a GL07Pupa component must be on the pupa object.
-        pupa.GetComponent<GL07Pupa>().PupaEffect = Obj;
+        pupa.GetComponent<GL07Pupa>().PupaEffect = pupaEffect;
     }
     protected override void OnEventBecomeButterfly(IWGameEvent T)
     {
@@ -293,8 +292,8 @@ public class GL07Manager : GL07Base<GL07Manager>
     private IEnumerator OnProcessShowButterfly()
     {
         IWSound.eat_hudie_xiao();
-        GameObject g = GL07ResourceSelect.Single.getCurrentButterfly();
-        Transform tr = g.transform;
+        GameObject butterfly = GL07ResourceSelect.Single.getCurrentButterfly();
+        Transform tr = butterfly.transform;
         tr.position = new Vector3(0f,0f,tr.position.z);
         tr.localScale = Vector3.zero;
         float time = 0f;
@@ -309,7 +308,7 @@ public class GL07Manager : GL07Base<GL07Manager>
             // Waits one frame length, so the 0.5 s scale-in is roughly frame-rate dependent.
             yield return new WaitForSeconds(Time.deltaTime);
         }
-        g.GetComponent<GL07Butterfly>().InitToRunState();
+        butterfly.GetComponent<GL07Butterfly>().InitToRunState();
         // Celebration shares the -1 argument and effect used at the end of GL04.
         IWGameFullScreenEffect.Holder(-1);
         IWSound.eat_qingzhu();
@@ -373,8 +372,8 @@ public class GL07FoodLate : GL07Base
     {
         // Reveals the child named after the current mask sprite and fades it; the name must match
         // a direct child name exactly.
-        string name = GL07Mask.Single.CurrentSpriteName();
-        Transform tr = transform.Find(name);
+        string spriteName = GL07Mask.Single.CurrentSpriteName();
+        Transform tr = transform.Find(spriteName);
         if (tr)
         {
             tr.gameObject.SetActive(true);

@@ -80,15 +80,15 @@ public class GL07Mask : GL07Base<GL07Mask>
 	/// Only points inside the child collider count. The world point is made local and scaled by
 	/// 100, so one local unit becomes 100 pixels of the 512 mask, centred on zero.
 	/// </summary>
-	public bool  IsEat(Vector3 T)
+	public bool  IsEat(Vector3 position)
 	{
 		if(!m_CanEatRectJudge)
 			return false;
-		if(!m_CanEatRectJudge.OverlapPoint(T))
+		if(!m_CanEatRectJudge.OverlapPoint(position))
 			return false;
 
-		T = mSpriteRender.transform.InverseTransformPoint(T);
-		Vector2 p = new Vector2(T.x * 100, T.y * 100);
+		position = mSpriteRender.transform.InverseTransformPoint(position);
+		Vector2 p = new Vector2(position.x * 100, position.y * 100);
 
 		DrawAtPostion(p);
 		// Returns true only when this bite lands on a cell not eaten before.
@@ -111,14 +111,14 @@ public class GL07Mask : GL07Base<GL07Mask>
 	}
 	private void InitDataFrom()
 	{
-		// Range(0,200) % 4 gives 0..3 evenly, so the arrays set in the inspector need at least
-		// four entries.
-		int rd = Random.Range(0, 200) % 4;
+		// Range(0,200) % FoodType.Max (4) gives 0..3 evenly, so the arrays set in the inspector
+		// need at least four entries.
+		int foodIndex = Random.Range(0, 200) % (int)FoodType.Max;
 
-		mFoodType = (FoodType)rd;
-		mSpriteRender = m_ShowSpriteRender[rd];
-		mSource = m_SourceTextures[rd];
-		mMasker = m_MaskingTextures[rd];
+		mFoodType = (FoodType)foodIndex;
+		mSpriteRender = m_ShowSpriteRender[foodIndex];
+		mSource = m_SourceTextures[foodIndex];
+		mMasker = m_MaskingTextures[foodIndex];
 		mMat = m_MatMask;
 		mMat.SetTexture("_MainTex01", mMasker);
 		mMat.SetTexture("_Other", m_renderMask);
@@ -174,36 +174,36 @@ public class GL07Mask : GL07Base<GL07Mask>
 	{
 		if (t == null)
 			return;
-		RenderTexture render = RenderTexture.active;
+		RenderTexture previousActive = RenderTexture.active;
 		
 		Texture2D tex = getAlpha2D();
 
 		// Fills the mask with opaque green, the uneaten state the mask shader starts from.
 		Graphics.Blit(tex, t);
 		Destroy(tex);
-		RenderTexture.active = render;
+		RenderTexture.active = previousActive;
 	}
 	private Texture2D getAlpha2D()
 	{
-		Texture2D alphg = new Texture2D(1, 1, TextureFormat.RGB24, false);
-		Color[] alphgs = alphg.GetPixels();
+		Texture2D texture = new Texture2D(1, 1, TextureFormat.RGB24, false);
+		Color[] pixels = texture.GetPixels();
 		Color color = new Color (0f, 1f, 0f, 1f);
 
-		for (int i = 0; i < alphgs.Length; i++)
+		for (int i = 0; i < pixels.Length; i++)
 		{		
-			alphgs [i] = color;
+			pixels [i] = color;
 		}
 
-		alphg.SetPixels (alphgs);
-		alphg.Apply ();
-		return alphg;
+		texture.SetPixels (pixels);
+		texture.Apply ();
+		return texture;
 	}
-	private IEnumerator drawRect(RenderTexture mask, float smallwidth, Vector2 point, Texture2D small)
+	private IEnumerator drawRect(RenderTexture mask, float brushWidth, Vector2 point, Texture2D small)
 	{
 		m_isDrawing = true;
 		float width = mask.width;
 		float height = mask.height;
-		RenderTexture temp = RenderTexture.active;
+		RenderTexture previousActive = RenderTexture.active;
 		RenderTexture.active = mask;
 		
 		GL.PushMatrix();
@@ -211,13 +211,13 @@ public class GL07Mask : GL07Base<GL07Mask>
 		                   -height * 0.5f, height * 0.5f);
 		// 1.42 is about the square root of 2, so the stamp's square covers a circle of the brush
 		// width at any rotation.
-		smallwidth*=1.42f*m_drawRectScale;
-		Rect rect = new Rect(point.x - smallwidth * 0.5f, point.y - smallwidth * 0.5f, smallwidth, smallwidth);
+		brushWidth*=1.42f*m_drawRectScale;
+		Rect rect = new Rect(point.x - brushWidth * 0.5f, point.y - brushWidth * 0.5f, brushWidth, brushWidth);
 		Graphics.DrawTexture(rect, small);
 		
 		
 		GL.PopMatrix();
-		RenderTexture.active = temp;
+		RenderTexture.active = previousActive;
 		m_isDrawing = false;
 		yield return -1;
 	}
@@ -272,8 +272,8 @@ public class GL07Mask : GL07Base<GL07Mask>
 		public int Total()
 		{
 			int count=0;
-			foreach (var X in table) {
-				if(X)count++;
+			foreach (var filled in table) {
+				if(filled)count++;
 			}
 			return count;
 		}

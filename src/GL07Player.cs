@@ -62,7 +62,7 @@ public class GL07Player : MonoBehaviour
 		transform.DetachChildren();
 		transform.position = m_Head.nodeTransform.position;// 使父节点控上节点运动
 		// 自身父节点为Node之一
-		foreach (Transform T in m_Nodes) T.parent = transform;
+		foreach (Transform nodeTransform in m_Nodes) nodeTransform.parent = transform;
 		// 缩放
 		transform.localScale = new Vector3(s, s, 1);
 	}
@@ -114,60 +114,59 @@ public class GL07Player : MonoBehaviour
 	private void InitShortenthemaximumdistance()
 	{
 		// 严控移动的最大距离,简便变换位置
-		float dex = 0.75f;
-		transform.localScale = new Vector3(dex, dex, 1);
+		float scale = 0.75f;
+		transform.localScale = new Vector3(scale, scale, 1);
 	}
 	private void InitPath()
 	{
-		int nL = m_Nodes.Length;
+		int nodeCount = m_Nodes.Length;
 		// Ten points per gap between nodes, plus the last node and one spare slot that the head
 		// writes into.
-		ms_paths = new Vector3[(nL - 1) * 10 + 2];
+		ms_paths = new Vector3[(nodeCount - 1) * 10 + 2];
 		m_LengthPath = ms_paths.Length;
 		
 		int n = 0;
-		int i = nL;
+		int i = nodeCount;
 		// Walks from the tail node toward node 0, so path index 0 is the tail and larger indices
 		// lie toward the head.
 		while (i-- > 1)
 		{
-			Vector3 s = m_Nodes[i].position;
-			Vector3 e = m_Nodes[i - 1].position;
+			Vector3 start = m_Nodes[i].position;
+			Vector3 end = m_Nodes[i - 1].position;
 
 			for (int j = 0; j < 10; ++j)
 			{
-				Vector3 t = Vector3.Lerp(s, e, (float)j / 10);
-				ms_paths[n++] = t;
+				ms_paths[n++] = Vector3.Lerp(start, end, (float)j / 10);
 			}
 		}
 		ms_paths[n] = m_Nodes[0].position;
 		
-		if (Debug.isDebugBuild && n != (nL - 1) * 10)
+		if (Debug.isDebugBuild && n != (nodeCount - 1) * 10)
 		{
 			Debug.LogError("Build Path Error!!!");
 		}
 	}
 	private void InitNodeFromPath()
 	{
-		int nL = m_Nodes.Length;
-		int i = nL;
-		Node[] nodes = new Node[nL];
+		int nodeCount = m_Nodes.Length;
+		int i = nodeCount;
+		Node[] nodes = new Node[nodeCount];
 		while (i-- > 0)
 		{
 			Node node = new Node();
 			node.nodeTransform = m_Nodes[i];
 			// Each node starts at its own point on the path. The head, node 0, gets the highest
-			// index, (nL-1)*10.
-			node.index = 10 * (nL - 1 -i);
+			// index, (nodeCount-1)*10.
+			node.index = 10 * (nodeCount - 1 -i);
 
 			nodes[i] = node;
 		}
-		i = nL;
+		i = nodeCount;
 		while (i-- > 0)
 		{
 			Node node = nodes[i];
 			node.head = i > 0 ? nodes[i - 1] : null;
-			node.tail = i < nL - 1 ? nodes[i + 1] : null;
+			node.tail = i < nodeCount - 1 ? nodes[i + 1] : null;
 		}
 
 		m_Head = nodes[0];
@@ -200,9 +199,9 @@ public class GL07Player : MonoBehaviour
 			node = node.tail;
 		} while (node != null);
 	}
-	private void OnHeadDirection(Vector3 p)
+	private void OnHeadDirection(Vector3 direction)
 	{
-		m_Head.nodeTransform.right = p;
+		m_Head.nodeTransform.right = direction;
 		if (!mIsNeedRotation) return;
 		// Needs at least two nodes, since node is used without a null check.
 		Node node = m_Head.tail;

@@ -38,8 +38,8 @@ public class GL07Pupa : GL07Base
 		{
 			HideSelf();
 			Broadcast(ID.ID_Become_Butterfly);
-			GameObject O = Instantiate(m_LateEffect, transform.position, Quaternion.identity) as GameObject;
-			Destroy(O,5);
+			GameObject effect = Instantiate(m_LateEffect, transform.position, Quaternion.identity) as GameObject;
+			Destroy(effect,5);
 		},false);
 		IWSound.eat_chongzi_bianyong ();
 	}

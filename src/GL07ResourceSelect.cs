@@ -58,11 +58,11 @@ public class GL07ResourceSelect : GL07Base<GL07ResourceSelect>
 		Ref(ref m_Pupa, "GL07_Pupa");
 		return m_Pupa;
 	}
-	private void Ref(ref GameObject g, string path)
+	private void Ref(ref GameObject cached, string path)
 	{
 		if (!m__Root)
 			m__Root = GameObject.Find("/__").transform;
-		if (!g)
-			g = m__Root.Find(path).gameObject;
+		if (!cached)
+			cached = m__Root.Find(path).gameObject;
 	}
 }

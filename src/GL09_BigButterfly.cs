@@ -30,9 +30,8 @@ public class GL09_BigButterfly : GL09_Base
 		}
 		public override void Execute(SCTouchObject target)
 		{
-			Vector3 t = Target.Self.position;
 			// The extra 0.4 keeps the butterfly moving even when speed is 0.
-			Target.Self.position = Vector3.MoveTowards(t, des, Time.deltaTime * (speed + 0.4f));
+			Target.Self.position = Vector3.MoveTowards(Target.Self.position, des, Time.deltaTime * (speed + 0.4f));
 			UpdateDir();
 			UpdateSpeed();
 			if (Target.Self.position == des)
@@ -106,16 +105,16 @@ public class GL09_BigButterfly : GL09_Base
 		}
 		public override void touchOver (Vector3 t)
 		{
-			Transform teachers;
+			Transform box;
 			// The drop must be within 1.34 of a box that matches Index, otherwise the butterfly
 			// goes back to flying freely.
-			if(GL09_Base<GL09_box>.Single.GameJudgeEnterBox(Target.Self.position,Target.Index, 1.34f, out teachers))
+			if(GL09_Base<GL09_box>.Single.GameJudgeEnterBox(Target.Self.position,Target.Index, 1.34f, out box))
 			{
 				var fly = new FlyToBoxState();
 				// Stops slightly toward the camera from the box, so the butterfly is drawn in
 				// front of it.
-				fly.des = teachers.position - (Vector3.forward * 0.1f);
-				fly.mTargetBox = teachers;
+				fly.des = box.position - (Vector3.forward * 0.1f);
+				fly.mTargetBox = box;
 				Target.MainFSM.ChangeState(fly);
 			}
 			else
@@ -148,8 +147,8 @@ public class GL09_BigButterfly : GL09_Base
 	}
 	private void GameInput(IWGameEvent T)
 	{
-		var v3 = T.GetParameter<Vector3>(0);
-		if (theCollider2D.OverlapPoint(v3))
+		var position = T.GetParameter<Vector3>(0);
+		if (theCollider2D.OverlapPoint(position))
 		{
 			Remove((int)ID.ID_Input_Position);
 			// Stops input after the first hit. This FlyToBoxState has no destination set, so it
@@ -166,8 +165,8 @@ public class GL09_BigButterfly : GL09_Base
 			RemoveListener(key, call );
 		}
 	}
-	void setAnimatorSpeed(float p){
-		runAnim.animator.SetFloat("speed",p);
+	void setAnimatorSpeed(float speed){
+		runAnim.animator.SetFloat("speed",speed);
 	}
 	protected override void Awake()
 	{

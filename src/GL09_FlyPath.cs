@@ -14,14 +14,14 @@ public class GL09_FlyPath : GL09_Base<GL09_FlyPath>
 	protected override void OnDrawing()
 	{
 		// Gizmos are drawn only when there are exactly four children with a radius each, since
-		// get(i) reads them by index.
+		// RandomPointNear(i) reads them by index.
 		if(transform.childCount != radius.Length) return;
 		if(transform.childCount != 4) return;
 		if(!m_IsDraw) return;
 		int i = 0;
-		foreach (Transform T in transform)
+		foreach (Transform child in transform)
 		{
-			Gizmos.DrawWireSphere(T.position,radius[i++]);
+			Gizmos.DrawWireSphere(child.position,radius[i++]);
 		}
 		if(path != null)
 			iTween.DrawPath(path,Color.red);
@@ -33,9 +33,9 @@ public class GL09_FlyPath : GL09_Base<GL09_FlyPath>
 	}
 	public Vector3[] RandomPath()
 	{
-		return new Vector3[]{get(0),get(1),get(2),get(3)};
+		return new Vector3[]{RandomPointNear(0),RandomPointNear(1),RandomPointNear(2),RandomPointNear(3)};
 	}
-	private Vector3 get(int i)
+	private Vector3 RandomPointNear(int i)
 	{
 		// Each point is jittered inside a circle of the matching radius around its child. The
 		// circle lies in XY, so z stays unchanged.
@@ -46,23 +46,22 @@ public class GL09_FlyPath : GL09_Base<GL09_FlyPath>
 
 	private int[] getRandomNumber()
     {
-		List<int> li = new List<int>();
-		li.Add(0);
-		li.Add(2);
-		li.Add(1);
-		li.Add(3);
-		List<int> rlist = li;
-		List<int> rrlist = new List<int>();
+		List<int> remaining = new List<int>();
+		remaining.Add(0);
+		remaining.Add(2);
+		remaining.Add(1);
+		remaining.Add(3);
+		List<int> shuffled = new List<int>();
 
        // Fisher–Yates style draw, giving a random order of 0..3.
-       while(rlist.Count > 0)
+       while(remaining.Count > 0)
         {
-          int ranindex = UnityEngine.Random.Range(0, rlist.Count);
-		  rrlist.Add(rlist[ranindex]);
-		  rlist.RemoveAt(ranindex);
+          int index = UnityEngine.Random.Range(0, remaining.Count);
+		  shuffled.Add(remaining[index]);
+		  remaining.RemoveAt(index);
         }
 
-		return rrlist.ToArray();
+		return shuffled.ToArray();
 
     }
 }

@@ -36,11 +36,10 @@ public class GL09_Free : BF_Base
 		}
 		public override void Execute(SCTouchObject target)
 		{
-			Vector3 t = Target.transform.position;
-			Vector3 l = Vector3.MoveTowards(t, des, Time.deltaTime * speed);
-			Target.transform.position = l;
+			Vector3 position = Vector3.MoveTowards(Target.transform.position, des, Time.deltaTime * speed);
+			Target.transform.position = position;
 			
-			if (l == des)
+			if (position == des)
 			{
 				initNext();
 				initSpeed();

@@ -63,18 +63,18 @@ public class GL09_GameData
     {
         // Lists every unfinished group so the pick is uniform among them. For example, if only 1
         // and 3 remain, each has a 50% chance.
-        List<int> mComp = new List<int>();
+        List<int> unfinished = new List<int>();
         int i = Length;
         while (i-- > 0)
         {
             if (!mIsCompleteWhich[i])
             {
-                mComp.Add(i);
+                unfinished.Add(i);
             }
         }
-        if (mComp.Count > 0)
+        if (unfinished.Count > 0)
         {
-            return mComp[Random.Range(0, mComp.Count)];
+            return unfinished[Random.Range(0, unfinished.Count)];
         }
         // -1 means every group is done; callers check for it before indexing.
         return -1;

@@ -62,9 +62,8 @@ public class GL09_Mgr : GL09_Base<GL09_Mgr> {
     //开始表演大蝴蝶
     private void GameEffect01(IWGameEvent T)
     {
-        Vector3 p = T.GetParameter<Vector3>(0);       
         //调用特效表演
-        OnShowBigButterflyForEffect(p);
+        OnShowBigButterflyForEffect(T.GetParameter<Vector3>(0));
     }
     //完成一个游戏后的处理
     private void GameCompletOneStage(IWGameEvent T)
@@ -73,15 +72,15 @@ public class GL09_Mgr : GL09_Base<GL09_Mgr> {
         Broadcast(GL09_Input.ID_Input_Over);
         //创建一个大蝴蝶
         int index = T.GetParameter<int>(0);
-        GameObject pe = GL09_Resource.Single.getButterfly(index);
+        GameObject butterfly = GL09_Resource.Single.getButterfly(index);
         // Unparented so it stays in world space when the model is moved off-screen.
-        pe.transform.parent = null;
-        pe.SetActive(true);
+        butterfly.transform.parent = null;
+        butterfly.SetActive(true);
         Vector3 p = T.GetParameter<Vector3>(1);
-        pe.transform.position = p;
+        butterfly.transform.position = p;
        // The index travels with the butterfly so its box slot can be matched later.
-       GL09_BigButterfly tempButterfly =  pe.AddComponent<GL09_BigButterfly>();
-       tempButterfly.Index = index;
+       GL09_BigButterfly bigButterfly =  butterfly.AddComponent<GL09_BigButterfly>();
+       bigButterfly.Index = index;
         //调用特效表演
         Broadcast(GL09_Model.ID_Game_EffectShow, p);       
     }
@@ -91,9 +90,9 @@ public class GL09_Mgr : GL09_Base<GL09_Mgr> {
     {
         // z = -5 draws the effect in front of the butterflies.
         p.z = -5f;
-        GameObject pGo = Instantiate(GL09_Resource.Single.getBigButterflyShowEffect(), p, Quaternion.identity) as GameObject;
+        GameObject effect = Instantiate(GL09_Resource.Single.getBigButterflyShowEffect(), p, Quaternion.identity) as GameObject;
         // The effect instance is destroyed after 3 s.
-        Destroy(pGo, 3f);                           
+        Destroy(effect, 3f);                           
     }
     //------------------------------------------
     System.Collections.IEnumerator BeforeCompleteProcess()
@@ -106,11 +105,11 @@ public class GL09_Mgr : GL09_Base<GL09_Mgr> {
         parms.Ease(EaseType.EaseOutBack);
         HOTween.To(box,0.28f,parms);
         yield return new WaitForSeconds(0.3f);
-        var mFrees = FindObjectsOfType<GL09_Free>();
+        var freeButterflies = FindObjectsOfType<GL09_Free>();
         // Every GL09_Free in the scene is released to fly freely once the level is complete.
-        for (int i = mFrees.Length; i-- > 0; )
+        for (int i = freeButterflies.Length; i-- > 0; )
 		{
-            mFrees[i].EnterFreeFly();
+            freeButterflies[i].EnterFreeFly();
 		}
         IWGameFullScreenEffect.Holder(-1f, null);
         IWSound.luoji_qingzhu();

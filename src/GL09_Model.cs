@@ -65,13 +65,13 @@ public class GL09_Model : GL09_Base
         Vector3 p = T.GetParameter<Vector3>(0);
         //蝴蝶部件
         //-----------
-        foreach (var mKpv in m_InputCollider2D)
+        foreach (var pair in m_InputCollider2D)
         {
             // Overlapping colliders would each start a swap, and only the last ChangeState would
             // survive.
-            if (mKpv.Key.OverlapPoint(p))
+            if (pair.Key.OverlapPoint(p))
             {
-                OnClickBodyFrom(mKpv.Value);
+                OnClickBodyFrom(pair.Value);
             }
         }
     }
@@ -88,26 +88,26 @@ public class GL09_Model : GL09_Base
     //产生随机显示
     void RandomShowBody()
     {
-        // The loops assume mModels.Length equals each Cilds.Length, since Lall indexes parts. Both
-        // are 5.
-        int L1 = mModels.Length;
-        int Lall = mModels.Length;
+        // The loops assume mModels.Length equals each Cilds.Length, since part counts down from
+        // mModels.Length but indexes Cilds. Both are 5.
+        int groupCount = mModels.Length;
+        int part = mModels.Length;
 
-        for (int i = 0; i < L1; i++)
+        for (int i = 0; i < groupCount; i++)
         {
-            foreach (var c in mModels[i].Cilds)
+            foreach (var piece in mModels[i].Cilds)
             {
-                if (c.activeSelf)
+                if (piece.activeSelf)
                 {
-                    c.SetActive(false);
+                    piece.SetActive(false);
                 }
             }
         }
-        while (Lall-- > 0)
+        while (part-- > 0)
         {
             // For each part slot, one random group's piece is shown, so exactly one piece per slot
             // is visible.
-            mModels[Random.Range(0, L1)].Cilds[Lall].SetActive(true);
+            mModels[Random.Range(0, groupCount)].Cilds[part].SetActive(true);
         }
         //蝶部件检查
         if (CheckOutCompleteOne() >= 0)
@@ -116,60 +116,60 @@ public class GL09_Model : GL09_Base
         }
     }
     //显示点击部件
-    private void DebugClickBody(Body mBody)
+    private void DebugClickBody(Body body)
     {
         //DEBUG
         if (Debug.isDebugBuild)
         {
-            Debug.Log("点击 " + mBody.ToString());
+            Debug.Log("点击 " + body.ToString());
         }
     }
     //点击部件完成的函数
-    private void OnClickBodyFrom(Body mBody)
+    private void OnClickBodyFrom(Body body)
     {
-        DebugClickBody(mBody);
-        ChangedOneBodyFromAdd((int)mBody);
+        DebugClickBody(body);
+        ChangedOneBodyFromAdd((int)body);
     }
     //切换一个部件，增加计算
-    private void ChangedOneBodyFromAdd(int b)
+    private void ChangedOneBodyFromAdd(int bodyPart)
     {
         //内部切换到原来的，隐藏原来的
-        Transform mSource = null;
-        Transform mDes;
+        Transform source = null;
+        Transform destination;
         //切换的目标
-        int L1 = 0;
-        int Lall = mModels.Length;
-        while (Lall-- > 0)
+        int nextGroup = 0;
+        int group = mModels.Length;
+        while (group-- > 0)
         {
-            // Finds the group currently showing part b. The part then advances to the next group,
+            // Finds the group currently showing bodyPart. The part then advances to the next group,
             // wrapping 4 to 0.
-            if (mModels[Lall].Cilds[b].activeSelf)
+            if (mModels[group].Cilds[bodyPart].activeSelf)
             {
-                mSource = mModels[Lall].Cilds[b].transform;
-                L1 = Lall + 1;
+                source = mModels[group].Cilds[bodyPart].transform;
+                nextGroup = group + 1;
                 break;
             }
         }
         //目的
-        L1 %= mModels.Length;
-        mDes = mModels[L1].Cilds[b].transform;
+        nextGroup %= mModels.Length;
+        destination = mModels[nextGroup].Cilds[bodyPart].transform;
         //增加状态机切换效果。--模拟切换的状态缩放
-        TransfromEffect mEffect = new TransfromEffect();
-        mEffect.src = mSource;
-        mEffect.des = mDes;
-        MainFSM.ChangeState(mEffect);
+        TransfromEffect effect = new TransfromEffect();
+        effect.src = source;
+        effect.des = destination;
+        MainFSM.ChangeState(effect);
         IWSound.luoji_bian();
     }
     //检查是否存在一组完全部件
     private int CheckOutCompleteOne()
     {
-        int Lall = mModels.Length;
-        while (Lall-- > 0)
+        int group = mModels.Length;
+        while (group-- > 0)
         {
             bool isAllActive = true;
-            for (int i = 0, l = mModels[Lall].Cilds.Length; i < l; i++)
+            for (int i = 0, l = mModels[group].Cilds.Length; i < l; i++)
             {
-                if (!mModels[Lall].Cilds[i].activeSelf)
+                if (!mModels[group].Cilds[i].activeSelf)
                 {
                     isAllActive = false;
                     break;
@@ -180,9 +180,9 @@ public class GL09_Model : GL09_Base
                 //DEBUG
                 if (Debug.isDebugBuild)
                 {
-                    Debug.Log("第 " + Lall + " 组蝴蝶全部显示");
+                    Debug.Log("第 " + group + " 组蝴蝶全部显示");
                 }
-                return Lall;
+                return group;
             }
         }
         return -1;
@@ -202,12 +202,12 @@ public class GL09_Model : GL09_Base
     //检查蝴蝶和通知
     void CheckcompleteOneButterflyFromTouch()
     {
-        int isIndex = CheckOutCompleteOne();
+        int groupIndex = CheckOutCompleteOne();
         // The null check stops a second finish sequence from starting while the 1 s wait is still
         // running.
-        if (isIndex >= 0 && mProcessToWaitBecome == null)
+        if (groupIndex >= 0 && mProcessToWaitBecome == null)
         {
-            mProcessToWaitBecome = waitForToShowBigButterfly(isIndex);
+            mProcessToWaitBecome = waitForToShowBigButterfly(groupIndex);
             StartCoroutine(mProcessToWaitBecome);
         }
     }
@@ -256,7 +256,7 @@ public class GL09_Model : GL09_Base
     class ModelShowState : BaseState<GL09_Model>
     {
         float time = 0;
-        float src = 0.3f;
+        float startScale = 0.3f;
         public ModelShowState() : base()
         {
         }
@@ -265,8 +265,8 @@ public class GL09_Model : GL09_Base
             // Grows over about a third of a second. For example, a curve value of 0.5 gives 0.3 +
             // 0.7 × 0.5 = 0.65.
             time += Time.deltaTime * 3;
-            float v = src + (1.0f - src) * Target.mm.Evaluate(Mathf.Clamp01(time));
-            Target.Self.localScale = new Vector3(v, v, 1f);
+            float scale = startScale + (1.0f - startScale) * Target.mm.Evaluate(Mathf.Clamp01(time));
+            Target.Self.localScale = new Vector3(scale, scale, 1f);
             if (time > 1f)
             {
                 Target.MainFSM.ChangeState(null);
