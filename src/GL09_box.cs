@@ -20,15 +20,15 @@ public class GL09_box : GL09_Base<GL09_box>
     }
     //里物品判断
     //--------------------------------------------
-    public bool GameJudgeEnterBox(Vector3 d, int index,float value,out Transform box)
+    public bool GameJudgeEnterBox(Vector3 point, int index,float radius,out Transform box)
     {
         // The index is clamped into range, so a bad index tests the nearest end box instead of
         // throwing.
-        var g = m_Boxes[Mathf.Clamp(index, 0, m_Boxes.Length - 1)];
-        // The check is 2D and ignores z. value is the capture radius.
-        if (Vector2.Distance(g.transform.position, d) < value)
+        var boxObject = m_Boxes[Mathf.Clamp(index, 0, m_Boxes.Length - 1)];
+        // The check is 2D and ignores z. radius is the capture distance.
+        if (Vector2.Distance(boxObject.transform.position, point) < radius)
         {
-            box = g.transform;
+            box = boxObject.transform;
             return true;
         }
         box = null;
@@ -45,9 +45,9 @@ public class GL09_box : GL09_Base<GL09_box>
         int index = GL09_GameData.Single.getRandomFromNoComplete();
         if (index != -1)
         {
-           GL09_BoxPopState s =  new GL09_BoxPopState();
-           s.mSelf = m_Boxes[index].transform;
-            this.MainFSM.ChangeState(s);
+           GL09_BoxPopState popState =  new GL09_BoxPopState();
+           popState.mSelf = m_Boxes[index].transform;
+            this.MainFSM.ChangeState(popState);
         }
     }
     protected override void Awake()
@@ -75,12 +75,12 @@ public class GL09_box : GL09_Base<GL09_box>
         base.Start();
         // Sits the box on the bottom edge of the orthographic view.
         Self.position = new Vector3(0, -Camera.main.orthographicSize,Self.position.z);
-        float v = Camera.main.aspect;
-        if (v > 1.5f)
+        float aspect = Camera.main.aspect;
+        if (aspect > 1.5f)
         {
             // On screens wider than 3:2 the box shrinks in proportion. For example, aspect 2 gives
             // 0.75.
-            Self.localScale = new Vector3(1.5f / v, 1.5f / v, 1f);
+            Self.localScale = new Vector3(1.5f / aspect, 1.5f / aspect, 1f);
         }
     }
     //状态机

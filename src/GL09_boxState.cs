@@ -24,9 +24,9 @@ public class GL09_BoxPopState : GL09_BoxState
     public override void Execute(SCTouchObject target)
     {
         time += Time.deltaTime;
-        float v = Target.mPopCurver.Evaluate(Mathf.Clamp01(time));
+        float scale = Target.mPopCurver.Evaluate(Mathf.Clamp01(time));
         // Scale follows the curve for 1 s, then returns to idle.
-        mSelf.localScale = new Vector3(v, v, 1f);
+        mSelf.localScale = new Vector3(scale, scale, 1f);
         if (time > 1f)
         {
             mSelf.localScale = Vector3.one;

@@ -92,9 +92,9 @@ public class GL10Base : BF_Base
         //在子类调用此方法的时候，使其成为当前可用
         if (m_EventList != null)
         {
-            foreach (var v in m_EventList)
+            foreach (var item in m_EventList)
             {
-                AddListener(v.Key, v.Value); 
+                AddListener(item.Key, item.Value); 
             }
         }
     }
@@ -103,9 +103,9 @@ public class GL10Base : BF_Base
         base.OnDisable();
         if (m_EventList != null)
         {
-            foreach (var v in m_EventList)
+            foreach (var item in m_EventList)
             {
-                RemoveListener(v.Key, v.Value);
+                RemoveListener(item.Key, item.Value);
             }
         }
     }

@@ -52,7 +52,7 @@ public class GL10Draw : GL10Base
         {
             return;
         }
-        var temp = RenderTexture.active;
+        var previousActive = RenderTexture.active;
         // Uses the object's source texture if set. Otherwise a new 1×1 texture of the given colour
         // is made on each call, and destroyed once blitted.
         var tex = getAlpha2D(color);
@@ -61,7 +61,7 @@ public class GL10Draw : GL10Base
         if (m_DrawGameObject == null || tex != m_DrawGameObject.m_SourceTex)
             Destroy(tex);
 
-        RenderTexture.active = temp;
+        RenderTexture.active = previousActive;
     }
     Texture2D getAlpha2D(Color mColor)
     {
@@ -88,32 +88,32 @@ public class GL10Draw : GL10Base
         m_isDrawing = true;
         float width = mask.width;
         float height = mask.height;
-        var temp = RenderTexture.active;
+        var previousActive = RenderTexture.active;
         RenderTexture.active = mask;
         GL.PushMatrix();
         //这里有对GL贴图方面的设置
         GL.LoadPixelMatrix(-width * 0.5f, width * 0.5f, -height * 0.5f, height * 0.5f);
 
         Vector2 dir = end - begin;
-        Vector2 d = dir.normalized;
-        var lenght = dir.magnitude;
-        float temp1 = 0;
+        Vector2 unitDir = dir.normalized;
+        var length = dir.magnitude;
+        float distance = 0;
 
         // Always stamps at least once, then steps every 'step' pixels along the line. For example,
         // a length of 40 and a step of 16 stamp at 0, 16, 32 and 48.
         while (true)
         {
-            Vector2 point = begin + d * temp1;
+            Vector2 point = begin + unitDir * distance;
             var rect = new Rect(point.x - smallwidth * 0.5f, point.y - smallwidth * 0.5f, smallwidth, smallwidth);
             Graphics.DrawTexture(rect, small, m_Paintbrush);
-            temp1 += step;
-            if (temp1 > lenght)
+            distance += step;
+            if (distance > length)
             {
                 break;
             }
         }
         GL.PopMatrix();
-        RenderTexture.active = temp;
+        RenderTexture.active = previousActive;
         m_isDrawing = false;
         // All the drawing happens before the first yield, so m_isDrawing is already false when the
         // coroutine returns.
@@ -132,12 +132,12 @@ public class GL10Draw : GL10Base
         m_DrawMaterial.SetTexture("_MainTex01", m_DrawRenderTexture);
 
         //缩放效果
-        float v = Camera.main.aspect;
+        float aspect = Camera.main.aspect;
         desScaleButterfly = m_DrawGameObject.mSelf.localScale;
-        if (v > 1.5f)
+        if (aspect > 1.5f)
         {
             // On screens wider than 3:2 the target scale shrinks the same way the box does.
-            desScaleButterfly *= 1.5f / v;
+            desScaleButterfly *= 1.5f / aspect;
         }
         m_DrawGameObject.mSelf.localScale = Vector3.zero;
         //演示

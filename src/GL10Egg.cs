@@ -3,19 +3,19 @@ using UnityEngine;
 public class GL10Egg : GL10Base
 {  
     //默认只接受动画点
-    int CCPoint = 0;
+    int stopIndex = 0;
     float recorderStopTime;
     /// <summary>
-    /// Stop points as normalized animation time. Each tap plays on to the next one, so CCPoint + 1
+    /// Stop points as normalized animation time. Each tap plays on to the next one, so stopIndex + 1
     /// must stay within the array.
     /// </summary>
-    float[] beginTime = new float[] { 0, 0.27f, 0.48f, 1f ,1.1f};
+    float[] stopTimes = new float[] { 0, 0.27f, 0.48f, 1f ,1.1f};
     [Header("设置动画状态机")]
     public Animator mSelfAnimator;
     //设置动画停止点
     private void SetPointOnAnimator()
     {
-        recorderStopTime = beginTime[CCPoint + 1];
+        recorderStopTime = stopTimes[stopIndex + 1];
         // The crack sound plays only for stops past half the animation.
         if (recorderStopTime > 0.5f)
         {
@@ -51,18 +51,18 @@ public class GL10Egg : GL10Base
     {
         public override void Enter(SCTouchObject target)
         {
-            // The stop point is read before CCPoint increments, so the first tap plays to 0.27.
+            // The stop point is read before stopIndex increments, so the first tap plays to 0.27.
             Target.SetPointOnAnimator();
-            Target.CCPoint++;
+            Target.stopIndex++;
             Target.mSelfAnimator.speed = 1;
         }
         public override void Execute(SCTouchObject target)
         {
-            float v = Target.mSelfAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime;
-            if (v > Target.recorderStopTime)
+            float normalizedTime = Target.mSelfAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+            if (normalizedTime > Target.recorderStopTime)
             {
                 // Reaching the end of the clip starts the drawing game and destroys the egg.
-                if (v >= 1)
+                if (normalizedTime >= 1)
                 {
                     Target.Broadcast(ID.ID_Begin);
                     //销毁自己

@@ -48,8 +48,8 @@ public class GL10GamePhoto : GL10Base {
 		m_MainCamera = Camera.main;
 		// Width is 1.5 times the screen height; at 768 pixels high the texture is 1152 by 768,
 		// whatever the real aspect.
-		int W = Screen.height;
-		m_TempRenderTexture = RenderTexture.GetTemporary((int)(W * 1.5f), W, 0);
+		int height = Screen.height;
+		m_TempRenderTexture = RenderTexture.GetTemporary((int)(height * 1.5f), height, 0);
 
 		// The material samples this texture, so it has to stay allocated while the photo is shown;
 		// it is released only in OnDisable.

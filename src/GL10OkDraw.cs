@@ -91,11 +91,11 @@ public class GL10OkDraw : GL10Base {
 	private void OnAfterClick()
 	{
 		this.m_Render.sprite = m_Sprites[1];
-		ScaleState s = new ScaleState();
+		ScaleState reverseState = new ScaleState();
 		// Set before ChangeState so the Execute of the new state already sees the reverse
 		// direction.
-		s.dir = -1;
-		MainFSM.ChangeState(s);
+		reverseState.dir = -1;
+		MainFSM.ChangeState(reverseState);
 	}
 
 	#endregion
@@ -110,9 +110,9 @@ public class GL10OkDraw : GL10Base {
 	{
 		// Half the visible width minus 0.9 keeps the button 0.9 units from the right edge on any
 		// aspect.
-		float width = Camera.main.orthographicSize * Camera.main.aspect - 0.9f;
+		float rightX = Camera.main.orthographicSize * Camera.main.aspect - 0.9f;
 		Vector3 p = Self.position;
-		p.x = width;
+		p.x = rightX;
 		// Must match bh in ScaleState, which sets y itself from the first frame.
 		p.y = 2.1f;
 		Self.position = p;

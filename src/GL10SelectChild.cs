@@ -12,13 +12,13 @@ public class GL10SelectChild : GL10Base {
 	private bool m_first = true;
 	protected class RunState : BaseState<GL10SelectChild>
 	{
-		Collider2D other;
+		Collider2D slotCollider;
 		public override bool touchDown (Vector3 t)
 		{
 			// Detaches from the tray first, which also sends the tray away.
 			Target.OnHandleParent();
 			Target.InitCurrent();
-			other = Target.m_CurrentDec.collider2D;
+			slotCollider = Target.m_CurrentDec.collider2D;
 			return base.touchDown (t);
 		}
 
@@ -27,7 +27,7 @@ public class GL10SelectChild : GL10Base {
 			Target.setPosition2D( t );
 			// Snapping needs the slot collider; if the slot has none the child only follows the
 			// finger.
-			if(other && other.OverlapPoint(t))
+			if(slotCollider && slotCollider.OverlapPoint(t))
 			{
 				Target.MainFSM.ChangeState(new GotoState());
 			}
@@ -77,8 +77,7 @@ public class GL10SelectChild : GL10Base {
 			return;
 		m_first = false;
 		m_CurrentDec = getMainBody(m_ParentRoot.m_WhichOne);
-		SpriteRenderer sp = m_CurrentDec.GetComponent<SpriteRenderer>();
-		sp.sprite = m_whenClickSprite;
+		m_CurrentDec.GetComponent<SpriteRenderer>().sprite = m_whenClickSprite;
 		m_CurrentDec.gameObject.SetActive(true);
 		IWSound.zhuangban_daoju_xuanqu();
 	}
@@ -112,10 +111,9 @@ public class GL10SelectChild : GL10Base {
 		{
 			return;
 		}
-		GL10SelectThingsBase.WhichOne c = m_ParentRoot.m_WhichOne;
 		// Placing order is antennae, hat, glasses, mouth, then the camera; it follows this switch,
 		// not the enum values.
-		switch (c) 
+		switch (m_ParentRoot.m_WhichOne) 
 		{
 			case GL10SelectThingsBase.WhichOne.Chujiao:
 			Broadcast(ID.ID_Begin_SelectThings, GL10SelectThingsBase.WhichOne.Maozi);

@@ -11,22 +11,22 @@ public class GL10SelectColor : GL10Base {
 
 	protected class BeginState : BaseState<GL10SelectColor>
 	{
-		Vector3 des;
+		Vector3 origin;
 		float time;
-		float dd;
+		float offsetY;
 		public override void Enter (SCTouchObject target)
 		{
-			this.des = this.Target.Self.position;
+			this.origin = this.Target.Self.position;
 			// Offset from the current height to 0.4 above the bottom; the curve scales how much of
 			// it is applied.
-			dd = -IWCamera.Instance.HalfHeight + 0.4f - this.des.y;
+			offsetY = -IWCamera.Instance.HalfHeight + 0.4f - this.origin.y;
 			time = 0;
 		}
 
 		public override void Execute (SCTouchObject target)
 		{
 			this.time += Time.deltaTime * 2;
-			this.Target.Self.position = this.des + Vector3.up * dd * Target.m_backCurve.Evaluate( Mathf.Clamp01(time));
+			this.Target.Self.position = this.origin + Vector3.up * offsetY * Target.m_backCurve.Evaluate( Mathf.Clamp01(time));
 			if(time > 1)
 			{
 				Target.MainFSM.ChangeState(null);
@@ -80,14 +80,14 @@ public class GL10SelectColor : GL10Base {
 
 	protected override void OnEventInputSelectColor (IWGameEvent T)
 	{
-		GL10Select slc = T.GetParameter<GL10Select>(1);
+		GL10Select selected = T.GetParameter<GL10Select>(1);
 		// Null before the first selection; afterwards the earlier swatch returns to its normal
 		// sprite.
 		if(m_RetainSelect)
 		{
 			m_RetainSelect.OnReleaseSelected();
 		}
-		m_RetainSelect = slc;
+		m_RetainSelect = selected;
 	}
 	#endregion
 

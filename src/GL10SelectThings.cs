@@ -6,9 +6,5 @@ public class GL10SelectThings : GL10SelectThingsBase {
 	{
 		base.Start ();
 		float aspect = Camera.main.aspect;
-
-		if(aspect > 1.5f)
-		{
-		}
 	}
 }

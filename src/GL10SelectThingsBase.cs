@@ -37,21 +37,21 @@ public class GL10SelectThingsBase : GL10Base {
 
 	protected class BeginState : BaseState<GL10SelectThingsBase>
 	{
-		Vector3 des;
+		Vector3 origin;
 		float time;
-		float dd;
+		float offsetY;
 		public override void Enter (SCTouchObject target)
 		{
-			this.des = this.Target.Self.position;
+			this.origin = this.Target.Self.position;
 
-			dd = -IWCamera.Instance.HalfHeight + 0.7f - this.des.y;
+			offsetY = -IWCamera.Instance.HalfHeight + 0.7f - this.origin.y;
 			time = 0;
 		}
 
 		public override void Execute (SCTouchObject target)
 		{
 			this.time += Time.deltaTime * 2;
-			this.Target.Self.position = this.des + Vector3.up * dd * Target.m_backCurve.Evaluate( Mathf.Clamp01(time));
+			this.Target.Self.position = this.origin + Vector3.up * offsetY * Target.m_backCurve.Evaluate( Mathf.Clamp01(time));
 			if(time > 1)
 			{
 				Target.MainFSM.ChangeState(null);
@@ -63,13 +63,13 @@ public class GL10SelectThingsBase : GL10Base {
 	{
 		Vector3 des;
 		float time;
-		float dd;
+		float offsetY;
 		public override void Enter (SCTouchObject target)
 		{
 			// The exit is anchored at a fixed point, not the tray's current position.
 			this.des = new Vector3(0, -4f, -5);
 
-			dd = -IWCamera.Instance.HalfHeight + 0.7f - this.des.y;
+			offsetY = -IWCamera.Instance.HalfHeight + 0.7f - this.des.y;
 			time = 0;
 		}
 
@@ -77,7 +77,7 @@ public class GL10SelectThingsBase : GL10Base {
 		{
 			this.time += Time.deltaTime * 4;
 			// The curve runs backwards from 1 to 0, so the tray sinks to y -4 in a quarter second.
-			this.Target.Self.position = this.des + Vector3.up * dd * Target.m_backCurve.Evaluate( 1 - Mathf.Clamp01(time));
+			this.Target.Self.position = this.des + Vector3.up * offsetY * Target.m_backCurve.Evaluate( 1 - Mathf.Clamp01(time));
 			if(time > 1)
 			{
 				Target.MainFSM.ChangeState(new OverState());
@@ -98,17 +98,16 @@ public class GL10SelectThingsBase : GL10Base {
 
 			// The second-last character of the child name is a 1-based digit picking the shadow;
 			// "item1)" gives 1, index 0. Shorter names or non-digits throw.
-			string n = c.name.Substring(c.name.Length - 2 , 1);
+			string digit = c.name.Substring(c.name.Length - 2 , 1);
 			GL10SelectChild child = c.gameObject.AddComponent<GL10SelectChild>();
-			child.Init(m_Shadows[int.Parse(n) - 1], this);
+			child.Init(m_Shadows[int.Parse(digit) - 1], this);
 		}
 		this.EventListener.Add(ID.ID_Begin_SelectThings, new CallbackEvent( OnEventSelectThings ));
 	}
 
 	protected override void OnEventSelectThings (IWGameEvent T)
 	{
-		WhichOne c = T.GetParameter<WhichOne>(0);
-		if (c == this.m_WhichOne) 
+		if (T.GetParameter<WhichOne>(0) == this.m_WhichOne) 
 		{
 			MainFSM.ChangeState(new BeginState());
 		}

@@ -30,9 +30,9 @@ public class GL13_BF  : GL13_Base
 
     public void CallFlyOutFromClick()
     {
-        // Broadcasts 203 (GL13_ID.FindOne) with this object's name, so GL13_UI can destroy the
+        // Broadcasts GL13_ID.FindOne with this object's name, so GL13_UI can destroy the
         // child with the same name.
-        Broadcast(203, name);
+        Broadcast(GL13_ID.FindOne, name);
         MainFSM.ChangeState(new FlyOutState());
     }
 
@@ -193,8 +193,7 @@ public class GL13_BF  : GL13_Base
 
         public override void Execute(SCTouchObject target)
         {
-            Vector3 pos = Target.Self.position;
-            Target.Self.position= Vector3.MoveTowards(pos, Des, Time.deltaTime * speed);
+            Target.Self.position= Vector3.MoveTowards(Target.Self.position, Des, Time.deltaTime * speed);
 
             // MoveTowards lands exactly on Des, so this exact comparison does become true.
             if (Target.Self.position == Des)

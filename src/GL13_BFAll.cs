@@ -46,17 +46,17 @@ public class GL13_BFAll : GL13_Base<GL13_BFAll>
 
 
 
-        foreach (GameObject O in m_ButterFlys)
+        foreach (GameObject butterflyObject in m_ButterFlys)
 		{
-			var h = O.AddComponent<GL13_BF>();
-			var cc = O.AddComponent<CircleCollider2D>();
-            cc.isTrigger = true;
+			var butterfly = butterflyObject.AddComponent<GL13_BF>();
+			var circle = butterflyObject.AddComponent<CircleCollider2D>();
+            circle.isTrigger = true;
 			// Each collider maps to its butterfly. An entry is removed on its first tap, so a
 			// butterfly can only fly out once.
-			m_AllBFHandles.Add(cc, h);
+			m_AllBFHandles.Add(circle, butterfly);
             // This list keeps every butterfly even after removal from the map, so all of them can
             // be handled at completion.
-            m_RecoveryButterfly.Add(h);
+            m_RecoveryButterfly.Add(butterfly);
         }
 		EventListener.Add( GL13_ID.Init, delegate(IWGameEvent T) {
 			MainFSM.ChangeState (new RunState ());
@@ -75,14 +75,14 @@ public class GL13_BFAll : GL13_Base<GL13_BFAll>
 		CircleCollider2D key = null;
 		GL13_BF value =null;
 		//为了实现Remove操作
-		foreach (var o in m_AllBFHandles)
+		foreach (var entry in m_AllBFHandles)
 		{
 			// Takes the first collider that contains the point. If colliders overlap, dictionary
 			// order decides the hit.
-			if (o.Key.OverlapPoint(touchpos))
+			if (entry.Key.OverlapPoint(touchpos))
 			{
-				key = o.Key;
-                value = o.Value;
+				key = entry.Key;
+                value = entry.Value;
                 break;
 			}
 		}
@@ -93,16 +93,16 @@ public class GL13_BFAll : GL13_Base<GL13_BFAll>
                 value.CallFlyOutFromClick();
                 // Frame count modulo 3 picks one of three found sounds, giving near-random
                 // variety.
-                var pre = UnityEngine.Time.frameCount % 3;
-                if (pre == 0)
+                var soundIndex = UnityEngine.Time.frameCount % 3;
+                if (soundIndex == 0)
                 {
                     IWSound.find_zhaodaohudie_A();
                 }
-                if (pre == 1)
+                if (soundIndex == 1)
                 {
                     IWSound.find_zhaodaohudie_B();
                 }
-                if (pre == 2)
+                if (soundIndex == 2)
                 {
                     IWSound.find_zhaodaohudie_C();
                 }
@@ -125,11 +125,11 @@ public class GL13_BFAll : GL13_Base<GL13_BFAll>
 			return;
 		int pick = Random.Range(0, count);
 		int index = 0;
-		foreach (var o in m_AllBFHandles)
+		foreach (var entry in m_AllBFHandles)
 		{
             if (index == pick)
             {
-                o.Value.CallRandomShow();
+                entry.Value.CallRandomShow();
                 break;
             }
             index++;
@@ -144,11 +144,11 @@ public class GL13_BFAll : GL13_Base<GL13_BFAll>
 		if (PreCountFromFlyOut >= SrcCount)
 		{//所有蝴蝶飞走啦——
 			float HeightZ = -1.0f;
-			foreach (var O in m_RecoveryButterfly)
+			foreach (var butterfly in m_RecoveryButterfly)
 			{
-				Vector3 Position = O.Self.position;
+				Vector3 Position = butterfly.Self.position;
                 Position.z = HeightZ;
-                O.Self.position = Position;               
+                butterfly.Self.position = Position;               
                 // Each butterfly is put on its own depth, -1, -1.2, -1.4 and so on, so they do not
                 // z-fight while they roam.
                 HeightZ = HeightZ - 0.2f;

@@ -16,9 +16,9 @@ public class GL13_Resource : GL13_Base
         Vector3 pos = T.GetParameter<Vector3>(0);
         // A z of -6 places the ripple in front of the scene objects.
         pos.z = -6f;
-        GameObject O = Instantiate(m_TouchWaveEffect, pos, Quaternion.identity) as GameObject;
+        GameObject ripple = Instantiate(m_TouchWaveEffect, pos, Quaternion.identity) as GameObject;
         // The ripple removes itself after 2 seconds.
-        Destroy(O, 2f);
+        Destroy(ripple, 2f);
         IWSound.find_dianji();
     }
 }
