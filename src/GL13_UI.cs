@@ -20,9 +20,6 @@ public class GL13_UI : GL13_Base
 		{
 			Self.localScale = new Vector3(aspect / 1.5f, aspect / 1.5f, 1f);
 		}
-		else
-		{
-		}
 
         //各种锚点位置
         //下边界

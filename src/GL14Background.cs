@@ -83,17 +83,17 @@ public class GL14Background : GL14Base
     {
         // Only the keys matter here. The names in the dictionaries decide which layer each prefab
         // goes into, and any other name goes to the prospect layer.
-        Dictionary<string, string> Close = new Dictionary<string, string>();
-        Close.Add("Stump01", "Stump01");
-        Close.Add("Stump02", "Stump01");
-        Close.Add("Stump03", "Stump01");
-        Close.Add("Stump04", "Stump01");
-        Close.Add("Tree", "Stump01");
-        Close.Add("Flower", "Stump01");
+        Dictionary<string, string> closeRangeNames = new Dictionary<string, string>();
+        closeRangeNames.Add("Stump01", "Stump01");
+        closeRangeNames.Add("Stump02", "Stump01");
+        closeRangeNames.Add("Stump03", "Stump01");
+        closeRangeNames.Add("Stump04", "Stump01");
+        closeRangeNames.Add("Tree", "Stump01");
+        closeRangeNames.Add("Flower", "Stump01");
 
-        Dictionary<string, string> Third = new Dictionary<string, string>();
-        Third.Add("Cloud01", "Cloud01");
-        Third.Add("Cloud02", "Cloud01");
+        Dictionary<string, string> thirdNames = new Dictionary<string, string>();
+        thirdNames.Add("Cloud01", "Cloud01");
+        thirdNames.Add("Cloud02", "Cloud01");
 
         Dictionary<string, GameObject> resList = new Dictionary<string, GameObject>();
         // Index 0 is skipped, so m_Res[0] is never added. Duplicate names would throw.
@@ -115,11 +115,11 @@ public class GL14Background : GL14Base
             // Throws if the data names a prefab that is not in resList.
             GameObject go = Instantiate(resList[data.name]) as GameObject;
             go.name = data.name;
-            if (Close.ContainsKey(data.name))
+            if (closeRangeNames.ContainsKey(data.name))
             {
                 go.transform.parent = m_CloseRange;
             }
-            else if (Third.ContainsKey(data.name))
+            else if (thirdNames.ContainsKey(data.name))
             {
                 go.transform.parent = m_Third;
             }

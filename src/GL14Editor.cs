@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class GL14Editor : GL14Base<GL14Editor>
 {
 	public GameObject[] m_Res;
-	private Dictionary<string, GameObject> Something = new Dictionary<string, GameObject>();
+	private Dictionary<string, GameObject> m_PrefabsByName = new Dictionary<string, GameObject>();
 	private List<string> m_DontMoveX;
 	private List<string> m_DontMoveY;
 	private  Transform mainCamera;
@@ -20,10 +20,10 @@ public class GL14Editor : GL14Base<GL14Editor>
 	{
 		base.Start();
 		int len = m_Res.Length;
-		// Walks down to index 1 only, so m_Res[0] is never registered or offered by ChangedE;
+		// Walks down to index 1 only, so m_Res[0] is never registered or offered by SpawnPrefab;
 		// every other prefab name must be unique or Add throws.
 		while(len-- > 1){
-			Something.Add(m_Res[len].name,m_Res[len]);
+			m_PrefabsByName.Add(m_Res[len].name,m_Res[len]);
 		}
 		m_LevelRoot = GameObject.Find("/Level").transform;
 		mainCamera = Camera.main.transform;
@@ -42,17 +42,17 @@ public class GL14Editor : GL14Base<GL14Editor>
 		}
 		List<GL14HinderData> lGameData = mGameData.mList;
 		for (int i = 0; i < lGameData.Count; i++) {
-			GL14HinderData mHinderData = lGameData [i];
+			GL14HinderData hinderData = lGameData [i];
 			// Names saved from instances may carry Unity's "(Clone)" suffix; stripping it lets the
 			// lookup below find the prefab, which throws if the name is not registered.
-			mHinderData.name= mHinderData.name.Replace ("(Clone)", string.Empty);
-			GameObject m_par = (GameObject)Instantiate( Something[ mHinderData.name] ) as GameObject;
-			m_par.name = mHinderData.name;
-			m_par.transform.parent = m_LevelRoot;
-			m_par.transform.position = mHinderData.localpos;
+			hinderData.name= hinderData.name.Replace ("(Clone)", string.Empty);
+			GameObject obstacle = (GameObject)Instantiate( m_PrefabsByName[ hinderData.name] );
+			obstacle.name = hinderData.name;
+			obstacle.transform.parent = m_LevelRoot;
+			obstacle.transform.position = hinderData.localpos;
 			// Each placed obstacle gets a trigger box so Physics2D.OverlapPoint can pick it up
 			// again in HandlePickup.
-			BoxCollider2D box = m_par.AddComponent<BoxCollider2D>();
+			BoxCollider2D box = obstacle.AddComponent<BoxCollider2D>();
 			box.isTrigger = true;
 		}
 	}
@@ -74,17 +74,17 @@ public class GL14Editor : GL14Base<GL14Editor>
 	{
 		if (!Input.GetKeyDown(KeyCode.S))
 			return false;
-		List<GL14HinderData> mGameData = new List<GL14HinderData> ();
+		List<GL14HinderData> hinderList = new List<GL14HinderData> ();
 		// Saves every direct child of the level root; anything parented there becomes part of the
 		// layout.
 		for(int i=0,max=m_LevelRoot.childCount;i<max;i++){
 			Transform trans = m_LevelRoot.GetChild(i);
-			GL14HinderData mHinder = new GL14HinderData();
-			mHinder.name = trans.name;
-			mHinder.localpos = trans.localPosition;
-			mGameData.Add(mHinder);
+			GL14HinderData hinder = new GL14HinderData();
+			hinder.name = trans.name;
+			hinder.localpos = trans.localPosition;
+			hinderList.Add(hinder);
 		}
-		this.mGameData.mList = mGameData;
+		this.mGameData.mList = hinderList;
 		GL14DataHandle.StorageXML (this.mGameData);
 		if (Debug.isDebugBuild) {
 			Debug.Log ("SaveData Complete!!!");
@@ -92,7 +92,7 @@ public class GL14Editor : GL14Base<GL14Editor>
 		GL14TestLevel.MSG ("已经保存数据!");
 		return true;
 	}
-	bool m_isKeyE = false;
+	bool m_isHolding = false;
 	Transform m_mouseRoot;
 	Transform m_LevelRoot;
 
@@ -108,15 +108,15 @@ public class GL14Editor : GL14Base<GL14Editor>
 	{
 		// Only picks when nothing is held, so the click that drops a held object is left to
 		// HandleLevel.
-		if (m_isKeyE || m_mouseRoot)
+		if (m_isHolding || m_mouseRoot)
 			return false;
 		if (!Input.GetMouseButtonDown(0))
 			return false;
 		Collider2D collider = Physics2D.OverlapPoint(this.MousePosition);
-		if (collider && Something.ContainsKey(collider.name))
+		if (collider && m_PrefabsByName.ContainsKey(collider.name))
 		{
 			Debug.Log("Hit ... " + collider.name);
-			 m_isKeyE = true;
+			 m_isHolding = true;
 			m_mouseRoot = collider.transform;
 		}
 		// Returns true for any click, even on empty space, so HandleLevel skips this frame.
@@ -138,8 +138,7 @@ public class GL14Editor : GL14Base<GL14Editor>
 		}
 		if(Input.GetKey(KeyCode.Space))
 		{	
-			Vector3 tcur = MousePosition;
-			Vector3 roll = tcur - m_PreCameraPos;
+			Vector3 roll = MousePosition - m_PreCameraPos;
 			// Resampled after the move, so each frame pans by the mouse delta since the last
 			// frame, halved, and only along x.
 			m_PreCameraPos = MousePosition;
@@ -169,37 +168,37 @@ public class GL14Editor : GL14Base<GL14Editor>
 		{
 			// R and E both spawn the next or previous prefab under the mouse; the held one is
 			// replaced.
-			if(!m_isKeyE)
+			if(!m_isHolding)
 			{
-				m_isKeyE = true;
-				ChangedE(Input.GetKeyDown(KeyCode.E) ? -1 : 1);
+				m_isHolding = true;
+				SpawnPrefab(Input.GetKeyDown(KeyCode.E) ? -1 : 1);
 			}
 			else
 			{
-				ChangedE(Input.GetKeyDown(KeyCode.E) ? -1 : 1);
+				SpawnPrefab(Input.GetKeyDown(KeyCode.E) ? -1 : 1);
 			}
 
 		}
 		// Left click while holding drops the object where it is.
-		if(Input.GetMouseButtonDown(0) && m_isKeyE && m_mouseRoot)
+		if(Input.GetMouseButtonDown(0) && m_isHolding && m_mouseRoot)
 		{
-			m_isKeyE = false;
+			m_isHolding = false;
 			m_mouseRoot = null;
 		}
 		// Right click deletes the held object.
 		if (Input.GetMouseButtonDown (1)) {
-			m_isKeyE = false;
+			m_isHolding = false;
 			if(m_mouseRoot)
 				Destroy(m_mouseRoot.gameObject);
 			m_mouseRoot = null;
 		}
-		updateE();
+		MoveHeldToMouse();
 	}
 
 
-	private void updateE()
+	private void MoveHeldToMouse()
 	{
-		if (!m_isKeyE)
+		if (!m_isHolding)
 			return;
 		if (m_mouseRoot) {
 			Vector3 position = MousePosition ;
@@ -214,18 +213,18 @@ public class GL14Editor : GL14Base<GL14Editor>
 			m_mouseRoot.position = position;
 		}
 	}
-	int Point = 0;
-	void ChangedE(int step)
+	int m_ResIndex = 0;
+	void SpawnPrefab(int step)
 	{
-		Point += step;
+		m_ResIndex += step;
 		// Wraps within 1..Length-1, skipping index 0; with Length 5, stepping past 4 gives 1 and
 		// below 1 gives 4.
-		Point = Point > m_Res.Length-1 ? 1 : Point;
-		Point = Point < 1 ? m_Res.Length - 1 : Point;
+		m_ResIndex = m_ResIndex > m_Res.Length-1 ? 1 : m_ResIndex;
+		m_ResIndex = m_ResIndex < 1 ? m_Res.Length - 1 : m_ResIndex;
 		if (m_mouseRoot)
 			Destroy(m_mouseRoot.gameObject);
-		m_mouseRoot = ((GameObject)Instantiate(m_Res[Point])as GameObject).transform;
-		m_mouseRoot.name = m_Res[Point].name;
+		m_mouseRoot = ((GameObject)Instantiate(m_Res[m_ResIndex])).transform;
+		m_mouseRoot.name = m_Res[m_ResIndex].name;
 		m_mouseRoot.parent = m_LevelRoot;
 		BoxCollider2D box = m_mouseRoot.gameObject.AddComponent<BoxCollider2D>();
 		box.isTrigger = true;

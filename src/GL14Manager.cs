@@ -63,8 +63,8 @@ public class GL14Manager : GL14Base<GL14Manager>
 	protected override void OnEventGameHitEffect (IWGameEvent T)
 	{
 		Vector3 pos = T.GetParameter<Vector3> (0);
-		GameObject prefab = GameObject.Instantiate (m_GL14_FX, pos,Quaternion.identity)as GameObject;
+		GameObject effect = GameObject.Instantiate (m_GL14_FX, pos,Quaternion.identity)as GameObject;
 		// Each effect clone is destroyed after one second.
-		GameObject.Destroy (prefab, 1);
+		GameObject.Destroy (effect, 1);
 	}
 }

@@ -8,8 +8,8 @@ public class GL14OtherRange : MonoBehaviour {
 		// Places the kill triggers 0.2 units beyond the top and bottom screen edges so leaving the
 		// screen counts as a hit.
 		float half = IWCamera.Instance.HalfHeight;
-		float ppppp = 0.2f;
-		upHit.position = new Vector3 (0, half + ppppp);
-		downHit.position = new Vector3 (0, -half - ppppp);
+		float margin = 0.2f;
+		upHit.position = new Vector3 (0, half + margin);
+		downHit.position = new Vector3 (0, -half - margin);
 	}
 }

@@ -25,7 +25,7 @@ public class GL14Player : GL14Base
 	public Animator m_flyAnimator;
 
 	private SPAnimStateMgr runAnim;
-	private Rigidbody2D m_myRigibody2D;
+	private Rigidbody2D m_myRigidbody2D;
 	private Vector3 m_RecoveryPosition;
 	private PlayerState m_State = PlayerState.None;
 	public void FlyTowardRight(float speed)
@@ -45,7 +45,7 @@ public class GL14Player : GL14Base
 		m_RecoveryPosition = Self.position;
 		runAnim = new SPAnimStateMgr(m_flyAnimator);
 		runAnim.RunStateAnimAdd(new string[]{A_IDLE, A_FLY, A_DIED},0);
-		m_myRigibody2D = GetComponent<Rigidbody2D>();
+		m_myRigidbody2D = GetComponent<Rigidbody2D>();
 		// 入场，这里需要
 		WaitGoToDoing (0.5f, 
 		               () => { MainFSM.ChangeState (new InitFlyState ());}
@@ -57,13 +57,13 @@ public class GL14Player : GL14Base
 		private float time = 0;
 		public override void Enter (SCTouchObject target)
 		{
-			Vector3 t = Target.Self.position;
+			Vector3 start = Target.Self.position;
 			Vector3 flower = GL14Manager.Single.gInitPosition;
-			flower.z = t.z;// 防止问题修改Z
+			flower.z = start.z;// 防止问题修改Z
 			// Curved path: starts here, rises 0.7 at the midpoint, ends on the flower; time
 			// reaches 1 after two seconds.
-			path = new Vector3[]{t, t + new Vector3(
-				(flower.x - t.x)*0.5f, 0.7f),
+			path = new Vector3[]{start, start + new Vector3(
+				(flower.x - start.x)*0.5f, 0.7f),
 				flower};
 			Target.runAnim["fly"].Play();
 		}
@@ -87,14 +87,14 @@ public class GL14Player : GL14Base
 		private float time = 0;
 		public override void Enter (SCTouchObject target)
 		{
-			Vector3 t = Target.Self.position;
-			Vector3 flower = GL14Manager.Single.gEndPosition;
-			flower.z = t.z;// 防止问题修改Z
+			Vector3 start = Target.Self.position;
+			Vector3 tree = GL14Manager.Single.gEndPosition;
+			tree.z = start.z;// 防止问题修改Z
 
 			// Midpoint is halfway to the tree and 0.7 above the straight line.
-			path = new Vector3[]{t, t + new Vector3(
-				(flower.x - t.x)*0.5f, (flower.y - t.y)*0.5f+ 0.7f, 0f),
-				flower};
+			path = new Vector3[]{start, start + new Vector3(
+				(tree.x - start.x)*0.5f, (tree.y - start.y)*0.5f+ 0.7f, 0f),
+				tree};
 		}
 		public override void Execute (SCTouchObject target)
 		{
@@ -102,7 +102,7 @@ public class GL14Player : GL14Base
 			Target.Self.position = iTween.PointOnPath(path, Mathf.Clamp01(time));
 			if (time > 1) {
 				// Game Wine!
-				Target.m_myRigibody2D.isKinematic = true;
+				Target.m_myRigidbody2D.isKinematic = true;
 				Target.MainFSM.ChangeState(null);
 				IWGameFullScreenEffect.Holder (-1f, null);
 				IWSound.bird_qingzhu();
@@ -148,7 +148,7 @@ public class GL14Player : GL14Base
 		{
 			// DiedLater is the state in which the next tap broadcasts reset.
 			Target.m_State = PlayerState.DiedLater;
-			Target.m_myRigibody2D.isKinematic = true;
+			Target.m_myRigidbody2D.isKinematic = true;
 		}
 	}
 	protected class FirstState : BaseState<GL14Player>
@@ -164,7 +164,7 @@ public class GL14Player : GL14Base
 		public override void Enter (SCTouchObject target)
 		{
 			// Physics is switched on only on the first tap, so the butterfly hovers until then.
-			Target.m_myRigibody2D.isKinematic = false;
+			Target.m_myRigidbody2D.isKinematic = false;
 			Target.m_State = PlayerState.Fly;
 			Target.runAnim["fly"].Play();
 		}
@@ -225,12 +225,12 @@ public class GL14Player : GL14Base
 		if (m_State == PlayerState.First) {
 			MainFSM.ChangeState (new FlyState());
 		} else if (m_State == PlayerState.Fly) {
-			m_myRigibody2D.AddForce (Vector2.up * m_UpForce);
-			Vector3 velocit = m_myRigibody2D.velocity;
+			m_myRigidbody2D.AddForce (Vector2.up * m_UpForce);
+			Vector3 velocity = m_myRigidbody2D.velocity;
 			// A tap while rising faster than 4 cuts vertical speed to 1, so repeated taps cannot
 			// fling the butterfly upward.
-			if (velocit.y > 4) velocit.y = 1;
-			m_myRigibody2D.velocity = velocit;
+			if (velocity.y > 4) velocity.y = 1;
+			m_myRigidbody2D.velocity = velocity;
 		} else if (m_State == PlayerState.DiedLater) {
 			Broadcast(EventID.ID_Game_Reset);
 		}

@@ -27,8 +27,7 @@ public class GL14TestLevel : MonoBehaviour {
 	private void Update()
 	{
 		if (Input.GetKeyDown (KeyCode.P)) {
-			string xx = Application.loadedLevelName;
-			if (xx == "game_14_editor") {
+			if (Application.loadedLevelName == "game_14_editor") {
 				Application.LoadLevel ("game_14");
 			} else {
 				Application.LoadLevel ("game_14_editor");
@@ -53,28 +52,27 @@ public class GL14TestLevel : MonoBehaviour {
 	}
 	string m_EditorShowText = string.Empty;
 	bool m_isEditordata = false;
-	Rect fontWindowsRect = new Rect (100, 100, 500, 400);
+	Rect dataWindowRect = new Rect (100, 100, 500, 400);
 	void OnGUI()
 	{
 		GUI.color = Color.black;
-		// Despite the name this is the full screen width; labels sit 100 pixels from the right
-		// edge.
-		float halfWidth = Screen.width;
+		// This is the full screen width; labels sit 100 pixels from the right edge.
+		float screenWidth = Screen.width;
 		float size = 30;
 		if (Application.loadedLevelName != "game_14_editor")
 		{
 			float width = IWCamera.Instance.Width;
 			// Distance shown is the layer's scroll offset plus the visible camera width.
-			GUI.Label(new Rect(halfWidth-100, 10+size*0,80, size), "白云 "+(Mathf.Abs(Background().m_Third.localPosition.x) + width).ToString("N"));
-			GUI.Label(new Rect(halfWidth-100, 10+size*1,80, size), "山景 "+(Mathf.Abs(Background().m_Prospect.localPosition.x) + width).ToString("N"));
-			GUI.Label(new Rect(halfWidth-100, 10+size*2,80, size), "树桩 "+(Mathf.Abs(Background().m_CloseRange.localPosition.x) + width).ToString("N"));
+			GUI.Label(new Rect(screenWidth-100, 10+size*0,80, size), "白云 "+(Mathf.Abs(Background().m_Third.localPosition.x) + width).ToString("N"));
+			GUI.Label(new Rect(screenWidth-100, 10+size*1,80, size), "山景 "+(Mathf.Abs(Background().m_Prospect.localPosition.x) + width).ToString("N"));
+			GUI.Label(new Rect(screenWidth-100, 10+size*2,80, size), "树桩 "+(Mathf.Abs(Background().m_CloseRange.localPosition.x) + width).ToString("N"));
 			return;
 		}
-		float width2 = IWCamera.Instance.Width;
-		GUI.Label (new Rect (halfWidth * 0.5f - 100, 10, 200, 200),m_EditorShowText);
-		GUI.Label (new Rect (halfWidth - 100, 10 + size * 0, 80, size), "当前 " + (IWCamera.Instance.transform.position.x + width2).ToString ("N"));
+		float cameraWidth = IWCamera.Instance.Width;
+		GUI.Label (new Rect (screenWidth * 0.5f - 100, 10, 200, 200),m_EditorShowText);
+		GUI.Label (new Rect (screenWidth - 100, 10 + size * 0, 80, size), "当前 " + (IWCamera.Instance.transform.position.x + cameraWidth).ToString ("N"));
 		if (m_isEditordata)
-			fontWindowsRect = GUI.Window (1000, fontWindowsRect, FontWindows, string.Empty);
+			dataWindowRect = GUI.Window (1000, dataWindowRect, DataWindow, string.Empty);
 	}
 
 	public static void MSG(string msg)
@@ -92,7 +90,7 @@ public class GL14TestLevel : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		m_EditorShowText = m_EditDefault;
 	}
-	void FontWindows(int id)
+	void DataWindow(int id)
 	{
 		if (null == this.GL14Editor ().mGameData) {
 			return;
@@ -109,14 +107,14 @@ public class GL14TestLevel : MonoBehaviour {
 		Rect rc = new Rect (100, 0, 80, 40);
 		rc.y += 40;
 		// Edits write straight into the editor's data; S in the editor saves them.
-		this.GL14Editor ().mGameData.mSpeed1 = TextInt (rc, this.GL14Editor ().mGameData.mSpeed1);
+		this.GL14Editor ().mGameData.mSpeed1 = TextFloat (rc, this.GL14Editor ().mGameData.mSpeed1);
 		rc.y += 40;
-		this.GL14Editor ().mGameData.mSpeed2 = TextInt (rc, this.GL14Editor ().mGameData.mSpeed2);
+		this.GL14Editor ().mGameData.mSpeed2 = TextFloat (rc, this.GL14Editor ().mGameData.mSpeed2);
 		rc.y += 40;
-		this.GL14Editor ().mGameData.mSpeed3 = TextInt (rc, this.GL14Editor ().mGameData.mSpeed3);
+		this.GL14Editor ().mGameData.mSpeed3 = TextFloat (rc, this.GL14Editor ().mGameData.mSpeed3);
 		rc.x += 40;
 		rc.y += 40;
-		this.GL14Editor ().mGameData.birdForce = TextInt (rc, this.GL14Editor ().mGameData.birdForce);
+		this.GL14Editor ().mGameData.birdForce = TextFloat (rc, this.GL14Editor ().mGameData.birdForce);
 	}
 	int TextInt(Rect r, int t)
 	{
@@ -127,7 +125,7 @@ public class GL14TestLevel : MonoBehaviour {
 		}
 		return v;
 	}
-	float TextInt(Rect r, float t)
+	float TextFloat(Rect r, float t)
 	{
 		float v = 0f;
 		string text = GUI.TextField (r, "" + t);

@@ -5,10 +5,10 @@ public class IWDelegate
 	/// <summary>
 	/// This pairs an action with the script it belongs to.
 	/// </summary>
-	public IWDelegate(UnityEngine.MonoBehaviour t, Action a)
+	public IWDelegate(UnityEngine.MonoBehaviour script, Action action)
 	{
-		m_script = t;
-		m_action = a;
+		m_script = script;
+		m_action = action;
 	}
 
 	public bool IsNull()

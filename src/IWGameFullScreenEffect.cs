@@ -19,11 +19,11 @@ public class IWGameFullScreenEffect : MonoBehaviour
     {
         if (!m_single)
         {
-            GameObject g = new GameObject(typeof(IWGameFullScreenEffect).Name);
-            DontDestroyOnLoad(g);
-            m_single = g.AddComponent<IWGameFullScreenEffect>();
+            GameObject root = new GameObject(typeof(IWGameFullScreenEffect).Name);
+            DontDestroyOnLoad(root);
+            m_single = root.AddComponent<IWGameFullScreenEffect>();
             m_single.m_Effect = new GameObject("Effect");
-            m_single.m_Effect.transform.parent = g.transform;
+            m_single.m_Effect.transform.parent = root.transform;
             m_single.m_Effect.SetActive(false);
         }
         m_single.Show(time, done);
