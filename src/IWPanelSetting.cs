@@ -27,36 +27,36 @@ public class IWPanelSetting : IWPanelBase, IWBackToHome.IOnBackspace
 		// 设置本地点击事件
 		setUIButtonDelegate("SpriteHead/SpriteHomeBack", "SpriteHomeBackClk");
 		// The toggle is checked when sound is off, the inverse of GameIsSound.
-		UIToggle hu = getToggle("SpriteHead/CheckSound");
-		hu.value = !IWGameConfig.Singleton.GameIsSound;
+		UIToggle soundToggle = getToggle("SpriteHead/CheckSound");
+		soundToggle.value = !IWGameConfig.Singleton.GameIsSound;
 		setUIButtonDelegate("SpriteHead/CheckSound", "OnCheckStatusChange");
 
 		// The indexes 0..2 build both the child path, such as "Text1/ReadMethods/Container2", and
 		// the handler name "upButton2". Adding an option needs a new child and a new method with
 		// the same index.
-		int utest = 0;
-		for (utest = 0; utest <= 2; utest++)
+		int readIndex = 0;
+		for (readIndex = 0; readIndex <= 2; readIndex++)
 		{
-			string strTest = ReadSelect + utest;
-			UIToggle testu = getToggle(strTest);
-			setUIButtonDelegate(strTest, "upButton" + utest);
-			if (utest == IWGameConfig.Singleton.GameReadConfig)
+			string togglePath = ReadSelect + readIndex;
+			UIToggle toggle = getToggle(togglePath);
+			setUIButtonDelegate(togglePath, "upButton" + readIndex);
+			if (readIndex == IWGameConfig.Singleton.GameReadConfig)
 			{
-				testu.value = true;
+				toggle.value = true;
 			}
 		}
 
-		int dtest = 0;
+		int contentIndex = 0;
 		// There are two content options, 0 and 1, wired to downButton0 and downButton1 in the same
 		// way.
-		for (dtest = 0; dtest <= 1; dtest++)
+		for (contentIndex = 0; contentIndex <= 1; contentIndex++)
 		{
-			string strTest = ContSelect + dtest;
-			UIToggle testu = getToggle(strTest);
-			setUIButtonDelegate(strTest, "downButton" + dtest);
-			if (dtest == IWGameConfig.Singleton.GameSelectConfig)
+			string togglePath = ContSelect + contentIndex;
+			UIToggle toggle = getToggle(togglePath);
+			setUIButtonDelegate(togglePath, "downButton" + contentIndex);
+			if (contentIndex == IWGameConfig.Singleton.GameSelectConfig)
 			{
-				testu.value = true;
+				toggle.value = true;
 			}
 		}
 	}
@@ -86,9 +86,9 @@ public class IWPanelSetting : IWPanelBase, IWBackToHome.IOnBackspace
 		IWGameEventMgr.Instance.Broadcast((int)IWGameEventID.IW_EVENT_OnExitMenu);
 	}
 
-	UIToggle getToggle(string gamename)
+	UIToggle getToggle(string path)
 	{
-		return transform.Find(gamename).gameObject.GetComponent<UIToggle>();
+		return transform.Find(path).gameObject.GetComponent<UIToggle>();
 	}
 
 	void SpriteHomeBackClk()

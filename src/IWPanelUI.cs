@@ -111,16 +111,16 @@ public class IWPanelUI : IWPanelBase, IWBackToHome.IOnBackspace
 	}
 
 
-	void InitButtonOnClick(string s)
+	void InitButtonOnClick(string childName)
 	{
 		// The child name doubles as the method name given to EventDelegate. "SpriteHome" must
 		// match both a child node and a method of this class.
-		findNode(s).GetComponent<UIButton>().onClick.Add(new EventDelegate(this, s));
+		findNode(childName).GetComponent<UIButton>().onClick.Add(new EventDelegate(this, childName));
 	}
 
-	Transform findNode(string s)
+	Transform findNode(string childName)
 	{
-		return transform.Find(s);
+		return transform.Find(childName);
 	}
 
 	//=========================================================

@@ -31,12 +31,12 @@ public class IWSoundBackground : MonoBehaviour
         if (m_MatchSound != null)
         {
             m_MatchSoundDic = new Dictionary<string, LevelMatchSound>();
-            int L = m_MatchSound.Count;
+            int index = m_MatchSound.Count;
             // Dictionary.Add throws on a duplicate or null level name, which aborts Awake. When
             // m_MatchSound is null the dictionary stays null.
-            while (L-- > 0)
+            while (index-- > 0)
             {
-                m_MatchSoundDic.Add(m_MatchSound[L].level, m_MatchSound[L]);
+                m_MatchSoundDic.Add(m_MatchSound[index].level, m_MatchSound[index]);
             }
         }
     }
@@ -72,11 +72,11 @@ public class IWSoundBackground : MonoBehaviour
         // 所有非故事书背景音效配置
         if (m_MatchSoundDic != null && m_MatchSoundDic.ContainsKey(Application.loadedLevelName))
         {
-            LevelMatchSound tM = m_MatchSoundDic[Application.loadedLevelName];
-            SCSound.Single.PlayBackgroundMusic(tM.filename, tM.volume);
+            LevelMatchSound match = m_MatchSoundDic[Application.loadedLevelName];
+            SCSound.Single.PlayBackgroundMusic(match.filename, match.volume);
 
             if (Debug.isDebugBuild)
-                Debug.Log("BackgroundSoundFile " + tM.filename);
+                Debug.Log("BackgroundSoundFile " + match.filename);
 
         }
     }

@@ -82,13 +82,13 @@ public class IWSoundReading : MonoBehaviour
         List<string> soundfileList = null;
 
         // Lookup goes from scene name to language to a list of clip names under Resources/Sound/.
-        IWReadingData FileData = IWReadingData.Initstance();
-        if (FileData.data.ContainsKey(Application.loadedLevelName))
+        IWReadingData readingData = IWReadingData.Initstance();
+        if (readingData.data.ContainsKey(Application.loadedLevelName))
         {
             string lang = IWLanguage.Singleton.Language;
-            if (FileData.data[Application.loadedLevelName].ContainsKey(lang))
+            if (readingData.data[Application.loadedLevelName].ContainsKey(lang))
             {
-                soundfileList = FileData.data[Application.loadedLevelName][lang];
+                soundfileList = readingData.data[Application.loadedLevelName][lang];
             }
         }
 
@@ -99,8 +99,8 @@ public class IWSoundReading : MonoBehaviour
             if (Debug.isDebugBuild && isdebug)
                 Debug.Log("Had SoundFileList ... ... " + soundfileList.Count);
 
-            int i = 0, L = soundfileList.Count;
-            while (i < L)
+            int i = 0, count = soundfileList.Count;
+            while (i < count)
             {
                 AudioClip clip = Resources.Load<AudioClip>("Sound/" + soundfileList[i]);
 

@@ -16,10 +16,10 @@ public class IWUtils
 	/// <summary>
 	/// 写Object到文件
 	/// </summary>
-    public static void WriteObjectToJson(object m, string fileName)
+    public static void WriteObjectToJson(object value, string fileName)
     {
         // Public fields are written as well as properties; the file is replaced.
         System.Text.Json.JsonSerializerOptions options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
-        System.IO.File.WriteAllText(fileName, System.Text.Json.JsonSerializer.Serialize(m, options));
+        System.IO.File.WriteAllText(fileName, System.Text.Json.JsonSerializer.Serialize(value, options));
     }
 }

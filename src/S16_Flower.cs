@@ -9,8 +9,8 @@ public class S16_Flower : MonoBehaviour
     {
         // For an orthographic camera at the origin this is the bottom-right corner, half the
         // height times aspect to the right; the pivot lands on that corner.
-        float SizeY = Camera.main.orthographicSize;
-        float SizeX = SizeY * Camera.main.aspect;
-        transform.position = new Vector3(SizeX, -SizeY, transform.position.z);
+        float halfHeight = Camera.main.orthographicSize;
+        float halfWidth = halfHeight * Camera.main.aspect;
+        transform.position = new Vector3(halfWidth, -halfHeight, transform.position.z);
     }
 }
