@@ -40,14 +40,14 @@ public class SL03_BF : BF_Base
         runAnim = new SPAnimStateMgr(m_SelfAnimator);
         runAnim.RunStateAnimAdd(new string[] { A_IDLE, A_WALK, A_FLY }, 0);
         
-        // Each tap area in P forwards its touches to TouchDowm; P must not be null.
+        // Each tap area in P forwards its touches to TouchDown; P must not be null.
         foreach(Transform t in P)
         {
-            SPTouchChild.Create(t.gameObject, TouchDowm);
+            SPTouchChild.Create(t.gameObject, TouchDown);
         }
      
     }
-    private bool TouchDowm(SPTouchChild.Info T)
+    private bool TouchDown(SPTouchChild.Info T)
     {
         // Taps are ignored while the 1-second clip is running.
         if (MainFSM.CurrentState() is RunAnimState)

@@ -69,12 +69,12 @@ public class SL05_BF : BF_StoryBase
 
     private void Layeggs()
     {
-        GameObject obj = (GameObject)GameObject.Instantiate(mEgg);
+        GameObject egg = (GameObject)GameObject.Instantiate(mEgg);
         // Parented to the tail so it follows the butterfly until LayeggLate detaches it.
-        obj.transform.parent = m_Tail.transform;
-        obj.transform.localPosition = new Vector3(-0.1f, 0, 0.1f);
+        egg.transform.parent = m_Tail.transform;
+        egg.transform.localPosition = new Vector3(-0.1f, 0, 0.1f);
         // The egg is destroyed after 2 seconds even if it was never detached.
-        GameObject.Destroy(obj, 2);
+        GameObject.Destroy(egg, 2);
 
         IWSound.five_hudie_chanluan();
     }

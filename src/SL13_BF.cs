@@ -16,7 +16,7 @@ public class SL13_BF : BF_Base
     /// </summary>
     private class ClickState : BaseState<SL13_BF>
     {
-        float t = 0;
+        float time = 0;
         /// <summary>
         /// Integer overload of Random.Range, so max is a whole number from 5 to 9, picked once per
         /// state instance.
@@ -26,20 +26,20 @@ public class SL13_BF : BF_Base
         public override bool touchDown(Vector3 t)
         {
             IWSound.thirteen_hudie_dianji();
-            RunState s = new RunState();
-            s.m_isCurve = true;
-            Target.MainFSM.ChangeState(s);
+            RunState runState = new RunState();
+            runState.m_isCurve = true;
+            Target.MainFSM.ChangeState(runState);
 
             return base.touchDown(t);
         }
 
         public override void Execute(SCTouchObject target)
         {
-            t += Time.deltaTime;
+            time += Time.deltaTime;
 
-            if (t > max)
+            if (time > max)
             {
-                t = 0;
+                time = 0;
                 Target.MainFSM.ChangeState(new RunState());
             }
         }
@@ -53,15 +53,15 @@ public class SL13_BF : BF_Base
     {
         public bool m_isCurve = false;
 
-        float t = 0;
-        Vector3 sp = Vector3.zero;
+        float time = 0;
+        Vector3 startPosition = Vector3.zero;
 
         public override void Enter(SCTouchObject target)
         {
             Target.runAnim["run"].Play();
             if(m_isCurve)
             {
-                sp = Target.transform.position;
+                startPosition = Target.transform.position;
             }
         }
 
@@ -71,7 +71,7 @@ public class SL13_BF : BF_Base
 
             if(m_isCurve)
             {
-                Target.transform.position = sp;
+                Target.transform.position = startPosition;
             }
         }
 
@@ -81,11 +81,11 @@ public class SL13_BF : BF_Base
             {
                 // The curve offset adds onto the current position every frame, so the rise builds
                 // up; Exit puts back the saved position.
-                t += Time.deltaTime * 3;
+                time += Time.deltaTime * 3;
 
                 Vector3 v = Target.transform.position;
 
-                v.y += 0.2f * Target.m_FlyCurve.Evaluate(t);
+                v.y += 0.2f * Target.m_FlyCurve.Evaluate(time);
 
                 Target.transform.position = v;
             }

@@ -18,13 +18,13 @@ public class SL15_BF : BF_Base
     private class RunState : SCTouchObject.BaseState<SL15_BF>
     {
         float time = 0;
-        Vector3 p = Vector3.zero;
+        Vector3 startPosition = Vector3.zero;
 
         public override void Enter(SCTouchObject target)
         {
             Target.runAnim["fly"].Play();
 
-            p = Target.Self.position;
+            startPosition = Target.Self.position;
 
             // Both branches test the same name and play the same sound, so only that name plays
             // the side sound and every other name plays the middle sound.
@@ -48,12 +48,12 @@ public class SL15_BF : BF_Base
 
             // The managing SL15_ManagerBF must have run Awake so Single is set; the curve is
             // sampled over the first second only.
-            Target.Self.position = p + Vector3.up * SL15_ManagerBF.Single.m_Curver.Evaluate(Mathf.Clamp01(time));
+            Target.Self.position = startPosition + Vector3.up * SL15_ManagerBF.Single.m_Curver.Evaluate(Mathf.Clamp01(time));
 
             if (time > 1)
             {
                 // Snaps back to the start point so the last curve value leaves no offset.
-                Target.Self.position = p;
+                Target.Self.position = startPosition;
                 Target.MainFSM.ChangeState(new ClickState());
             }
         }

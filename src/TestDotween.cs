@@ -19,24 +19,24 @@ public class TestDotween : MonoBehaviour
 
 		private int mLength;
 
-		private bool misFunc = false;
+		private bool mIsWaving = false;
 
 		// Use this for initialization
 		void Start ()
 		{
 				for (int i = 0; i < 10; i++) {
-						GameObject c = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+						GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
 						// Spheres sit 1.5 apart, from x = -6 to x = 7.5.
-						c.transform.position = new Vector3(-6.0f + i*1.5f, 0, 0);
-						mLists.Add(c.transform);
+						sphere.transform.position = new Vector3(-6.0f + i*1.5f, 0, 0);
+						mLists.Add(sphere.transform);
 				}
 		}
 		
 		// Update is called once per frame
 		void Update ()
 		{
-		// misFunc blocks a new wave until the current one reports that it is finished.
-		if(!misFunc && Input.GetMouseButtonDown(0))
+		// mIsWaving blocks a new wave until the current one reports that it is finished.
+		if(!mIsWaving && Input.GetMouseButtonDown(0))
 		{
 			StartFunc();
 			}
@@ -44,27 +44,27 @@ public class TestDotween : MonoBehaviour
 
 		void StartFunc ()
 		{
-			misFunc = true;
-			int L = mLists.Count;
-			mLength = L;
-			for (int i = 0; i < L; i++) {
-				StartCoroutine (SartWave (i, mLists [i], delegate(int d) {
+			mIsWaving = true;
+			int count = mLists.Count;
+			mLength = count;
+			for (int i = 0; i < count; i++) {
+				StartCoroutine (StartWave (i, mLists [i], delegate(int index) {
 					// Only the last sphere clears the flag, because it starts last and runs for
 					// the same length as the rest.
-					if(d == L - 1)
+					if(index == count - 1)
 					{
-						misFunc = false;
+						mIsWaving = false;
 					}
 				}));
 			}
 		}
 
-		IEnumerator SartWave (int d, Transform self, Action<int> doing)
+		IEnumerator StartWave (int index, Transform self, Action<int> onDone)
 		{
 		
 				// Staggered start: with SingleTimeLength 1 and ten spheres, each one begins 0.1 s
 				// after the previous.
-				yield return new WaitForSeconds (d * SingleTimeLength / mLength);
+				yield return new WaitForSeconds (index * SingleTimeLength / mLength);
 				float maxT = SingleTimeLength;
 				Vector3 pos = self.position;
 				float time = 0;
@@ -80,7 +80,7 @@ public class TestDotween : MonoBehaviour
 								break;
 						}
 				}
-				doing.Invoke (d);
+				onDone.Invoke (index);
 		}
 
 	
