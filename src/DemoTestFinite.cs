@@ -155,12 +155,12 @@ public class DemoTestFinite :MonoBehaviour
 	////////模拟数据关于状态和对应的属性进行处理
 	class STATE_WAIT_EXEC:IFiniteStateExecutor<Monster>
 	{
-		public void onInit(FiniteStateMachine<Monster> stateMac, Monster t, long now, int duration)
+		public void onInit(FiniteStateMachine<Monster> stateMachine, Monster hoster, long now, int duration)
 		{
 			
 		}
 		
-		public void execute(FiniteStateMachine<Monster> fightStateMachine, Monster hoster, long now, int duration)
+		public void execute(FiniteStateMachine<Monster> stateMachine, Monster hoster, long now, int duration)
 		{
 			Debug.Log("待机中");
 			// Raising target makes the "tar" key true on the next copy, which meets the
@@ -171,10 +171,10 @@ public class DemoTestFinite :MonoBehaviour
 	
 	class STATE_BATTLE_EXEC:IFiniteStateExecutor<Monster>
 	{
-		public void onInit (FiniteStateMachine<Monster> stateMac, Monster t, long now, int duration)
+		public void onInit (FiniteStateMachine<Monster> stateMachine, Monster hoster, long now, int duration)
 		{
 		}
-		public void execute (FiniteStateMachine<Monster> fightStateMachine, Monster hoster, long now, int duration)
+		public void execute (FiniteStateMachine<Monster> stateMachine, Monster hoster, long now, int duration)
 		{
 			Debug.Log("战斗中, 目标剩余血量="+Monster.targetHP);
 			// From 3 this logs 3, 2, 1, then HP stays clamped at 0 so the "tarDead" check holds.
@@ -188,12 +188,12 @@ public class DemoTestFinite :MonoBehaviour
 	
 	class STATE_CHARSE_EXEC:IFiniteStateExecutor<Monster>
 	{
-		public void onInit (FiniteStateMachine<Monster> stateMac, Monster t, long now, int duration)
+		public void onInit (FiniteStateMachine<Monster> stateMachine, Monster hoster, long now, int duration)
 		{
 			
 		}
 		
-		public void execute (FiniteStateMachine<Monster> fightStateMachine, Monster hoster, long now, int duration)
+		public void execute (FiniteStateMachine<Monster> stateMachine, Monster hoster, long now, int duration)
 		{
 			
 			// Starting at 800 this gives 550, 300, 50, then 0, and the clamp keeps it from going

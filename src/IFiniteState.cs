@@ -9,8 +9,8 @@ public interface IFiniteStatesProcesser<T>
 
 public interface IFiniteStateExecutor<T>
 {
-    void execute(FiniteStateMachine<T> fightStateMachine, T hoster, long now, int duration);
-    void onInit(FiniteStateMachine<T> stateMac, T t, long now, int duration);
+    void execute(FiniteStateMachine<T> stateMachine, T hoster, long now, int duration);
+    void onInit(FiniteStateMachine<T> stateMachine, T hoster, long now, int duration);
 }
 
 public interface IOnFiniteStateChangeProcesser<T>
